@@ -510,7 +510,7 @@ namespace PELDEBEX.Client.Reporting.Main
 			this.m_mnuRemove.Id = 35;
 			this.m_mnuRemove.Name = "";
 			this.m_mnuRemove.PaintStyle = DevExpress.XtraBars.BarItemPaintStyle.CaptionGlyph;
-			this.m_mnuUpdate.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
+			this.m_mnuRemove.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
 			// 
 			// CtrlCustomReportingBase
 			// 

@@ -16,7 +16,6 @@ using PELDEBEX.Client.Icon;
 using PELDEBEX.Client.Language;
 using PELDEBEX.Client.Access.Cache.Shared;
 using PELDEBEX.Client.Access.Proxy;
-using PELDEBEX.Client.Library.ObjectModel.Reporting;
 using PELDEBEX.ServerCluster.Object;
 using DevExpress.Data;
 using DevExpress.Utils;

@@ -6,10 +6,7 @@ using System.Windows.Forms;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraReports.UI;
 using PELDEBEX.Client.Access.Proxy;
-using PELDEBEX.Client.Core.Interface.Menu;
 using PELDEBEX.Client.Framework.Attributes;
-using PELDEBEX.Client.Framework.Base;
-using PELDEBEX.Client.Reporting.Reports.Preview;
 using PELDEBEX.ServerCluster.Client;
 using PELDEBEX.Utils.Common;
 

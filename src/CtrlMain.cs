@@ -26,7 +26,6 @@ using PELDEBEX.Client.Global;
 using PELDEBEX.Client.Icon;
 using PELDEBEX.Client.Language;
 using PELDEBEX.Client.Reporting.Main.Properties;
-using PELDEBEX.ServerCluster.Entity;
 using PELDEBEX.ServerCluster.Reporting;
 using PELDEBEX.ServerCluster.Search;
 using PELDEBEX.Utils.Common;

@@ -17,6 +17,8 @@ using PELDEBEX.Library.SearchIndex;
 
 namespace PELDEBEX.Client.Reporting.Main
 {
+    using Reporting = PELDEBEX.ServerCluster.Reporting.Reporting;
+
     public class CtrlReport : XtraReport
     {
         private Reporting _reporting;

@@ -17,7 +17,6 @@ using PELDEBEX.Client.Global;
 using PELDEBEX.Client.Icon;
 using PELDEBEX.Client.Language;
 using PELDEBEX.Library.FormLibrary;
-using PELDEBEX.ServerCluster.Entity;
 using PELDEBEX.ServerCluster.Extension;
 using PELDEBEX.ServerCluster.Module;
 using PELDEBEX.ServerCluster.Object;

@@ -30,7 +30,10 @@ namespace PELDEBEX.Client.Reporting.Main
                 Currency = infoFloInvoice.Currency,
                 IsRecurrence = infoFloInvoice.IsRecurrence,
                 Timestamp = infoFloInvoice.Timestamp,
-                Version = infoFloInvoice.Version
+                Version = infoFloInvoice.Version,
+                SalesOrderDate = infoFloInvoice.SalesOrderDate,
+                Vendor = infoFloInvoice.Vendor,
+                ReceiptUrl = infoFloInvoice.ReceiptUrl
             };
         }
     }

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Runtime.Serialization;
 using System.Security.Principal;
 using PELDEBEX.ServerCluster.Object;
@@ -177,6 +178,70 @@ namespace PELDEBEX.Client.Reporting.Main
         {
             get { return m_timestamp; }
             set { SetValue(ref m_timestamp, value); }
+        }
+
+        private DateTime? m_salesOrderDate;
+        [DataMember]
+        public DateTime? SalesOrderDate
+        {
+            get { return m_salesOrderDate; }
+            set { SetValue(ref m_salesOrderDate, value); }
+        }
+
+        private string m_vendor;
+        [DataMember]
+        public string Vendor
+        {
+            get { return m_vendor; }
+            set { SetValue(ref m_vendor, value); }
+        }
+
+        private string m_receiptUrl;
+        [DataMember]
+        public string ReceiptUrl
+        {
+            get { return m_receiptUrl; }
+            set { SetValue(ref m_receiptUrl, value); }
+        }
+
+        /// <summary>
+        /// First and last name as one text, for the grid's Name column.
+        /// </summary>
+        public string FullName
+        {
+            get { return string.Join(" ", new[] { FirstName, LastName }.Where(n => !string.IsNullOrEmpty(n))); }
+        }
+
+        /// <summary>
+        /// A new instance filled through the setters, so the copy starts without the original's
+        /// PropertyChanged subscribers.
+        /// </summary>
+        public InfoFloInvoiceViewModel Clone()
+        {
+            return new InfoFloInvoiceViewModel()
+            {
+                Id = Id,
+                ContactId = ContactId,
+                FirstName = FirstName,
+                LastName = LastName,
+                ContactCreatedOn = ContactCreatedOn,
+                IsPurchased = IsPurchased,
+                ReferrerSite = ReferrerSite,
+                ReferrerUrl = ReferrerUrl,
+                EmailAddress = EmailAddress,
+                InvoiceNumber = InvoiceNumber,
+                InvoiceType = InvoiceType,
+                Date = Date,
+                Tax = Tax,
+                Total = Total,
+                Currency = Currency,
+                IsRecurrence = IsRecurrence,
+                Version = Version,
+                Timestamp = Timestamp,
+                SalesOrderDate = SalesOrderDate,
+                Vendor = Vendor,
+                ReceiptUrl = ReceiptUrl
+            };
         }
     }
 }

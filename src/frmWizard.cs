@@ -10,7 +10,6 @@ using PELDEBEX.Client.Framework;
 using PELDEBEX.Client.Framework.Search.EventArgs;
 using PELDEBEX.Client.Language;
 using PELDEBEX.Client.Library;
-using PELDEBEX.Client.Reporting.Control;
 using PELDEBEX.Utils.Common;
 
 namespace PELDEBEX.Client.Reporting.Main
