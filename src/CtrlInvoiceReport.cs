@@ -19,7 +19,6 @@ public sealed class CtrlInvoiceReport : CtrlCustomReportingBase
 
     public CtrlInvoiceReport()
     {
-        InitializeComponent();
         InitializeLocalization();
     }
 

@@ -540,7 +540,7 @@ namespace PELDEBEX.Client.Reporting.Main
             this.AutoScaleMode = AutoScaleMode.Font;
             this.ClientSize = new Size(954, 775);
             this.Controls.Add(this.wizard);
-            this.Icon = ((Icon)(resources.GetObject("$this.Icon")));
+            this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.Margin = new Padding(3, 4, 3, 4);
             this.Name = "frmWizard";
             this.Text = "Report Wizard";

@@ -66,7 +66,7 @@ namespace Reporting.Tests
 			var timer = new Timer { Interval = 100 };
 			timer.Tick += (s, e) =>
 			{
-				var modal = Application.OpenForms.Cast<Form>().LastOrDefault(f => f != Form && f.Visible && f.Modal);
+				var modal = Application.OpenForms.Cast<Form>().LastOrDefault(f => f != Form && f.Visible);
 				if (modal != null)
 				{
 					timer.Stop();

@@ -1,0 +1,98 @@
+// Stand-in for DevExpress.Utils (commercial, not served here): the small shared types the module's
+// screens use (three-state booleans, display formats, float points, the image-stream resource type).
+using System;
+using System.Globalization;
+
+namespace DevExpress.Utils
+{
+	public enum DefaultBoolean
+	{
+		Default,
+		True,
+		False
+	}
+
+	public enum FormatType
+	{
+		None,
+		DateTime
+	}
+
+	public enum VertAlignment
+	{
+		Default,
+		Center
+	}
+
+	/// <summary>How a value is turned into display text: FormatString applied when FormatType is set.</summary>
+	public class FormatInfo
+	{
+		private FormatType m_formatType;
+		private string m_formatString = string.Empty;
+
+		/// <summary>Raised when the type or the string changes, so a grid column can redraw.</summary>
+		internal event EventHandler Changed;
+
+		public FormatType FormatType
+		{
+			get => m_formatType;
+			set
+			{
+				m_formatType = value;
+				Changed?.Invoke(this, EventArgs.Empty);
+			}
+		}
+
+		public string FormatString
+		{
+			get => m_formatString;
+			set
+			{
+				m_formatString = value ?? string.Empty;
+				Changed?.Invoke(this, EventArgs.Empty);
+			}
+		}
+
+		public string GetDisplayText(object value)
+		{
+			if (value == null || value is DBNull)
+			{
+				return string.Empty;
+			}
+			if (FormatType != FormatType.None && !string.IsNullOrEmpty(FormatString))
+			{
+				if (FormatString.Contains("{0"))
+				{
+					return string.Format(CultureInfo.CurrentCulture, FormatString, value);
+				}
+				if (value is IFormattable formattable)
+				{
+					return formattable.ToString(FormatString, CultureInfo.CurrentCulture);
+				}
+			}
+			return Convert.ToString(value, CultureInfo.CurrentCulture);
+		}
+	}
+
+	public struct PointFloat
+	{
+		public PointFloat(float x, float y)
+		{
+			X = x;
+			Y = y;
+		}
+
+		public float X { get; set; }
+
+		public float Y { get; set; }
+	}
+
+	/// <summary>
+	/// The serialized image list a bar manager reads from its resources. It carries no images here:
+	/// the art is not part of the project, so the buttons show their captions.
+	/// </summary>
+	[Serializable]
+	public sealed class ImageCollectionStreamer
+	{
+	}
+}
