@@ -20,8 +20,17 @@ namespace Reporting.Tests
 		protected Control Module;
 		protected readonly string DataFile;
 
+		/// <summary>The texts of the messages shown, answered with <see cref="Answer"/> instead of a message box.</summary>
+		protected readonly List<string> Messages = new List<string>();
+		protected DialogResult Answer = DialogResult.OK;
+
 		protected UiTest()
 		{
+			PELDEBEX.Library.FormLibrary.PELDEBEXMessageBox.TestAnswer = text =>
+			{
+				Messages.Add(text);
+				return Answer;
+			};
 			DataFile = Path.Combine(Path.GetTempPath(), "reporting-" + Guid.NewGuid().ToString("N") + ".json");
 			File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "sample-data.json"), DataFile);
 		}
@@ -58,15 +67,16 @@ namespace Reporting.Tests
 		}
 
 		/// <summary>
-		/// Answers the next modal window that opens (other than the main form) the way a user would, from a timer
+		/// Answers the next window that opens the way a user would, from a timer
 		/// tick inside its modal loop.
 		/// </summary>
 		public void WhenModal(Action<Form> answer)
 		{
+			var before = Application.OpenForms.Cast<Form>().ToList();
 			var timer = new Timer { Interval = 100 };
 			timer.Tick += (s, e) =>
 			{
-				var modal = Application.OpenForms.Cast<Form>().LastOrDefault(f => f != Form && f.Visible);
+				var modal = Application.OpenForms.Cast<Form>().LastOrDefault(f => !before.Contains(f) && f.Visible);
 				if (modal != null)
 				{
 					timer.Stop();
@@ -124,6 +134,7 @@ namespace Reporting.Tests
 
 		public virtual void Dispose()
 		{
+			PELDEBEX.Library.FormLibrary.PELDEBEXMessageBox.TestAnswer = null;
 			Form?.Close();
 			Form?.Dispose();
 			Application.DoEvents();
