@@ -35,9 +35,10 @@ namespace Reporting.Tests
 			File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "sample-data.json"), DataFile);
 		}
 
-		protected Control Open(string moduleKey, string userName = null)
+		protected Control Open(string moduleKey, string userName = null, Action<Control> beforeShow = null)
 		{
 			Form = ReportingHost.Program.Open(moduleKey, DataFile, userName);
+			beforeShow?.Invoke(Form.Controls[0]);
 			Form.Show();
 			Module = Form.Controls[0];
 			Pump(200);
