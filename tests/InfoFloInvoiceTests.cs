@@ -48,10 +48,13 @@ namespace Reporting.Tests
 			Pump(100);
 		}
 
+		private DataGridView Grid => (DataGridView)typeof(GridControl).GetProperty("InnerGrid", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Get<GridControl>(Module, "m_grdMain"));
+
+		private DataGridViewRowCollection InnerGridRows() => Grid.Rows;
+
 		private void InnerGrid(string method, params object[] args)
 		{
-			var grid = typeof(GridControl).GetProperty("InnerGrid", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Get<GridControl>(Module, "m_grdMain"));
-			typeof(DataGridView).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, args);
+			typeof(DataGridView).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Grid, args);
 		}
 
 		[Fact]
@@ -130,15 +133,35 @@ namespace Reporting.Tests
 		{
 			OpenInvoices();
 			var edited = Rows.Single(r => r.InvoiceNumber == "WS-1001");
+			var other = Rows.Single(r => r.InvoiceNumber == "WS-1002");
 			View.FocusedRowHandle = Rows.IndexOf(edited);
 			Pump(50);
-			WhenModal(dialog =>
+			InnerGridRows()[Rows.IndexOf(other)].Selected = true;
+			var shown = new List<string>();
+			void AnswerDialog(Form dialog)
 			{
-				Assert.Equal("WS-1001", Get<TextEdit>(dialog, "tbInvoiceNumber").Text);
-				Get<TextEdit>(dialog, "tbInvoiceNumber").EditValue = "WS-1001-A";
-				Get<SimpleButton>(dialog, "btnOk").PerformClick();
-			});
+				var number = Get<TextEdit>(dialog, "tbInvoiceNumber").Text;
+				shown.Add(number);
+				if (shown.Count == 1)
+				{
+					WhenModal(AnswerDialog);
+				}
+				if (number == "WS-1001")
+				{
+					Get<TextEdit>(dialog, "tbInvoiceNumber").EditValue = "WS-1001-A";
+					Get<SimpleButton>(dialog, "btnOk").PerformClick();
+				}
+				else
+				{
+					Get<SimpleButton>(dialog, "btnCancel").PerformClick();
+				}
+			}
+			WhenModal(AnswerDialog);
 			InnerGrid("ProcessCmdKey", new Message(), Keys.Enter);
+			Assert.Equal(new[] { "WS-1001", "WS-1002" }, shown.OrderBy(n => n));
+			Assert.Equal("WS-1002", other.InvoiceNumber);
+			View.FocusedRowHandle = Rows.IndexOf(edited);
+			InnerGridRows()[Rows.IndexOf(other)].Selected = false;
 			Assert.Equal("WS-1001-A", edited.InvoiceNumber);
 			Assert.Equal(2, edited.Version);
 			Assert.Equal("WS-1001-A", ServerProvider.Server.InfoFloInvoiceDB.LoadAll("All", "All", null, null, null, null, true).Single(i => i.Id == edited.Id).InvoiceNumber);

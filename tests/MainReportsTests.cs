@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
+using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraPrinting.Control;
@@ -55,6 +56,15 @@ namespace Reporting.Tests
 		{
 			View.FocusedRowHandle = Enumerable.Range(0, View.RowCount).First(h => (Guid)View.GetDataRow(h)[Column.Id] == report);
 			Pump(50);
+		}
+
+		private void DoubleClickRow(Guid report)
+		{
+			Focus(report);
+			var grid = (DataGridView)typeof(GridControl).GetProperty("InnerGrid", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Get<GridControl>(Module, "gridControl"));
+			var cell = grid.GetCellDisplayRectangle(1, View.FocusedRowHandle, false);
+			Cursor.Position = grid.PointToScreen(new System.Drawing.Point(cell.X + 5, cell.Y + 5));
+			typeof(DataGridView).GetMethod("OnDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { EventArgs.Empty });
 		}
 
 		private static void Next(Form wizardForm) => Get<WizardControl>(wizardForm, "wizard").PerformNext();
@@ -132,15 +142,18 @@ namespace Reporting.Tests
 			Focus(MailCustomers);
 			Assert.Equal(BarItemVisibility.Always, Item<BarButtonItem>("BW_Edit_Item").Visibility);
 
+			var opened = false;
 			WhenModal(wizard =>
 			{
+				opened = true;
 				Assert.Equal("Mail customers", Get<TextEdit>(wizard, "txtName").Text);
 				Assert.Equal("Mail", AdvancedSearchModule.LastCreated.Lines.Single().Value);
 				Get<TextEdit>(wizard, "txtName").Text = "Dropped name";
 				Next(wizard);
 				Get<WizardControl>(wizard, "wizard").PerformCancel();
 			});
-			Item<BarButtonItem>("BW_Edit_Item").PerformClick();
+			DoubleClickRow(MailCustomers);
+			Assert.True(opened);
 			Assert.Equal("Mail customers", ((SavedReport)View.GetDataRow(View.FocusedRowHandle)[Column.Object]).Name);
 
 			WhenModal(wizard =>

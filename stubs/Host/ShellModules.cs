@@ -289,10 +289,6 @@ namespace PELDEBEX.Client.Framework.Modules
 		private readonly List<ContactLong> m_contacts;
 		private readonly List<Guid> m_picked = new List<Guid>();
 
-		// When set, ShowUI shows nothing: the hook gets the stored contacts and returns the id to
-		// pick (null = the user cancels).
-		public static Func<IList<ContactLong>, Guid?> TestPick { get; set; }
-
 		public ContactSearchModule(LoadOptionsArgs options)
 		{
 			Text = "Find Contact";
@@ -339,17 +335,6 @@ namespace PELDEBEX.Client.Framework.Modules
 
 		public DialogResult ShowUI(bool modal, Control container, bool embedded)
 		{
-			var hook = TestPick;
-			if (hook != null)
-			{
-				var id = hook(m_contacts);
-				if (id == null)
-				{
-					return DialogResult.Cancel;
-				}
-				Pick(id.Value);
-				return DialogResult.OK;
-			}
 			return ShowDialog(Global.Global.FrmMain);
 		}
 
