@@ -70,6 +70,20 @@ namespace Reporting.Tests
 				var row = sheet.GetRow(handle + 1);
 				Assert.Equal(columns.Select(c => view.GetRowCellDisplayText(handle, c)), columns.Select((c, i) => row.GetCell(i)?.ToString() ?? ""));
 			}
+
+			// The file is held open, so writing it fails and the error is shown.
+			using (new FileStream(file, FileMode.Open, FileAccess.ReadWrite, FileShare.None))
+			{
+				Get<SaveFileDialog>(Module, "m_saveFileDialog").FileName = file;
+				WhenModal(dialog =>
+				{
+					WhenModal(prompt => ClickButton(prompt, "OK"));
+					ClickButton(dialog, "Save");
+				});
+				Get<BarButtonItem>(Module, "m_mnuExport").PerformClick();
+				PumpUntil(() => Messages.Count == 1, "the export error");
+				Assert.Equal("ExportFailed_ExNumber", Messages[0]);
+			}
 			File.Delete(file);
 		}
 

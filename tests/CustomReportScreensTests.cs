@@ -235,14 +235,19 @@ namespace Reporting.Tests
 		public void LanguageChangeFromAnotherThreadRereadsCaptionsOnTheScreensThread()
 		{
 			Open("Reporting.Modules.ContactReport");
+			var contactForm = Form;
 			var autoRefresh = Get<BarCheckItem>(Module, "m_mnuChkAutoRefresh");
 			autoRefresh.Caption = "stale";
+			Open("Reporting.Modules.ReportingMain");
+			var incognito = Get<BarCheckItem>(Module, "BW_IncognitoMode_Item");
+			incognito.Caption = "stale";
 
 			var raiser = new Thread(() => LanguageService.ChangeLanguage("de"));
 			raiser.Start();
 			raiser.Join();
 
-			PumpUntil(() => autoRefresh.Caption == "LogAutoRefreshGroup", "the caption to be re-read");
+			PumpUntil(() => autoRefresh.Caption == "LogAutoRefreshGroup" && incognito.Caption != "stale", "the captions to be re-read");
+			contactForm.Close();
 		}
 	}
 }
