@@ -51,13 +51,10 @@ namespace PELDEBEX.ServerCluster.Client
 		public IUserDB UserDB { get; }
 	}
 
-	internal sealed class UserService : IUserDB
+	internal sealed class UserService : StoreService, IUserDB
 	{
-		private readonly Store m_store;
-
-		public UserService(Store store)
+		public UserService(Store store) : base(store)
 		{
-			m_store = store;
 		}
 
 		public IList<ServerUser> ReadAll()
@@ -66,13 +63,10 @@ namespace PELDEBEX.ServerCluster.Client
 		}
 	}
 
-	internal sealed class ContactMetaService : IContactMetaDB
+	internal sealed class ContactMetaService : StoreService, IContactMetaDB
 	{
-		private readonly Store m_store;
-
-		public ContactMetaService(Store store)
+		public ContactMetaService(Store store) : base(store)
 		{
-			m_store = store;
 		}
 
 		public IList<EntityMeta> LoadAll()
@@ -81,13 +75,10 @@ namespace PELDEBEX.ServerCluster.Client
 		}
 	}
 
-	internal sealed class ContactService : IContactDB
+	internal sealed class ContactService : StoreService, IContactDB
 	{
-		private readonly Store m_store;
-
-		public ContactService(Store store)
+		public ContactService(Store store) : base(store)
 		{
-			m_store = store;
 		}
 
 		/// <summary>
@@ -161,15 +152,12 @@ namespace PELDEBEX.ServerCluster.Client
 	/// InfoFlo orders and signups. LoadAll's date bounds are whole days, both ends included: SalesOrderDate is
 	/// compared as stored (its date part), the contact's CreatedOn (UTC) by its local date.
 	/// </summary>
-	internal sealed class InfoFloInvoiceService : IInfoFloInvoiceDB
+	internal sealed class InfoFloInvoiceService : StoreService, IInfoFloInvoiceDB
 	{
 		public const string All = "All";
 
-		private readonly Store m_store;
-
-		public InfoFloInvoiceService(Store store)
+		public InfoFloInvoiceService(Store store) : base(store)
 		{
-			m_store = store;
 		}
 
 		private IList<string> AllAndDistinct(Func<InfoFloInvoice, string> value)
@@ -256,13 +244,10 @@ namespace PELDEBEX.ServerCluster.Client
 	}
 
 	/// <summary>Saved search reports. Save gives a new Id and CreatedOn; Update keeps the stored Id, author and CreatedOn.</summary>
-	internal sealed class ReportingService : IReportingDB
+	internal sealed class ReportingService : StoreService, IReportingDB
 	{
-		private readonly Store m_store;
-
-		public ReportingService(Store store)
+		public ReportingService(Store store) : base(store)
 		{
-			m_store = store;
 		}
 
 		private static Reporting Find(StoreData data, Guid id)

@@ -32,14 +32,12 @@ namespace PELDEBEX.ServerCluster.Client
 	}
 
 	/// <summary>A report service whose report is made by a function of the stored data.</summary>
-	internal sealed class ReportService : IReportDB
+	internal sealed class ReportService : StoreService, IReportDB
 	{
-		private readonly Store m_store;
 		private readonly Func<StoreData, CancellationToken, CustomReport> m_build;
 
-		public ReportService(Store store, Func<StoreData, CancellationToken, CustomReport> build)
+		public ReportService(Store store, Func<StoreData, CancellationToken, CustomReport> build) : base(store)
 		{
-			m_store = store;
 			m_build = build;
 		}
 
@@ -210,13 +208,10 @@ namespace PELDEBEX.ServerCluster.Client
 		}
 	}
 
-	internal sealed class OpportunityReportService : IOpportunityReportDB
+	internal sealed class OpportunityReportService : StoreService, IOpportunityReportDB
 	{
-		private readonly Store m_store;
-
-		public OpportunityReportService(Store store)
+		public OpportunityReportService(Store store) : base(store)
 		{
-			m_store = store;
 		}
 
 		private static bool InRange(DateTime value, DateTime? from, DateTime? to)
@@ -246,13 +241,10 @@ namespace PELDEBEX.ServerCluster.Client
 		}
 	}
 
-	internal sealed class CustomReportService : ICustomReportDB
+	internal sealed class CustomReportService : StoreService, ICustomReportDB
 	{
-		private readonly Store m_store;
-
-		public CustomReportService(Store store)
+		public CustomReportService(Store store) : base(store)
 		{
-			m_store = store;
 		}
 
 		public IList<TaskWithLatestActivitiesReport> CreateTaskWithLatestActivitiesReport(IProgress<AsyncRequestProgress> progress = null, CancellationToken token = default)

@@ -16,13 +16,10 @@ namespace PELDEBEX.ServerCluster.Client
 	/// for the kind matches nothing. A group condition holds when all its children hold on the same item. Dates on or
 	/// before 1753-01-01 (placeholders) come back as null.
 	/// </summary>
-	internal sealed class SearchService : ISearchService
+	internal sealed class SearchService : StoreService, ISearchService
 	{
-		private readonly Store m_store;
-
-		public SearchService(Store store)
+		public SearchService(Store store) : base(store)
 		{
-			m_store = store;
 		}
 
 		public SearchResponse Search(SearchRequest request)

@@ -195,4 +195,14 @@ namespace PELDEBEX.ServerCluster.Client
 			return value.Kind == DateTimeKind.Local ? value.ToUniversalTime() : DateTime.SpecifyKind(value, DateTimeKind.Utc);
 		}
 	}
+
+	internal abstract class StoreService
+	{
+		protected readonly Store m_store;
+
+		protected StoreService(Store store)
+		{
+			m_store = store;
+		}
+	}
 }

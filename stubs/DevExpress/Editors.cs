@@ -28,6 +28,45 @@ namespace DevExpress.XtraEditors
 		{
 			return value is DBNull ? null : value;
 		}
+
+		/// <summary>Stores a new value and raises EditValueChanged while the refresher (if any) is Pushing.</summary>
+		public static void Set(ref object field, object value, object sender, EventHandler changed, BindingRefresher refresher)
+		{
+			if (Equals(field, value))
+			{
+				return;
+			}
+			field = value;
+			if (refresher != null)
+			{
+				refresher.Pushing = true;
+			}
+			try
+			{
+				changed?.Invoke(sender, EventArgs.Empty);
+			}
+			finally
+			{
+				if (refresher != null)
+				{
+					refresher.Pushing = false;
+				}
+			}
+		}
+
+		/// <summary>Runs the action with the flag set (an editor showing its own value).</summary>
+		public static void While(ref bool flag, Action action)
+		{
+			flag = true;
+			try
+			{
+				action();
+			}
+			finally
+			{
+				flag = false;
+			}
+		}
 	}
 
 	/// <summary>
@@ -68,19 +107,7 @@ namespace DevExpress.XtraEditors
 
 		private void Watch(BindingManagerBase manager)
 		{
-			if (manager == m_manager)
-			{
-				return;
-			}
-			if (m_manager != null)
-			{
-				m_manager.CurrentChanged -= OnCurrentChanged;
-			}
-			m_manager = manager;
-			if (m_manager != null)
-			{
-				m_manager.CurrentChanged += OnCurrentChanged;
-			}
+			Replace(ref m_manager, manager, m => m.CurrentChanged -= OnCurrentChanged, m => m.CurrentChanged += OnCurrentChanged);
 		}
 
 		private void OnCurrentChanged(object sender, EventArgs e)
@@ -91,18 +118,24 @@ namespace DevExpress.XtraEditors
 
 		private void SetItem(INotifyPropertyChanged item)
 		{
-			if (item == m_item)
+			Replace(ref m_item, item, i => i.PropertyChanged -= OnItemPropertyChanged, i => i.PropertyChanged += OnItemPropertyChanged);
+		}
+
+		/// <summary>Unhooks the old object, hooks the new one.</summary>
+		private static void Replace<T>(ref T field, T value, Action<T> unhook, Action<T> hook) where T : class
+		{
+			if (value == field)
 			{
 				return;
 			}
-			if (m_item != null)
+			if (field != null)
 			{
-				m_item.PropertyChanged -= OnItemPropertyChanged;
+				unhook(field);
 			}
-			m_item = item;
-			if (m_item != null)
+			field = value;
+			if (field != null)
 			{
-				m_item.PropertyChanged += OnItemPropertyChanged;
+				hook(field);
 			}
 		}
 
@@ -205,33 +238,12 @@ namespace DevExpress.XtraEditors
 
 		private void SetEditValue(object value)
 		{
-			if (Equals(m_editValue, value))
-			{
-				return;
-			}
-			m_editValue = value;
-			m_refresher.Pushing = true;
-			try
-			{
-				EditValueChanged?.Invoke(this, EventArgs.Empty);
-			}
-			finally
-			{
-				m_refresher.Pushing = false;
-			}
+			EditValues.Set(ref m_editValue, value, this, EditValueChanged, m_refresher);
 		}
 
 		private void ShowValue()
 		{
-			m_showingValue = true;
-			try
-			{
-				Text = Convert.ToString(m_editValue, CultureInfo.CurrentCulture) ?? string.Empty;
-			}
-			finally
-			{
-				m_showingValue = false;
-			}
+			EditValues.While(ref m_showingValue, () => Text = Convert.ToString(m_editValue, CultureInfo.CurrentCulture) ?? string.Empty);
 		}
 
 		/// <summary>Typed text keeps the type of the value it replaces when it converts (a number stays a number).</summary>
@@ -298,15 +310,7 @@ namespace DevExpress.XtraEditors
 			set
 			{
 				value = EditValues.Normalize(value);
-				m_showingValue = true;
-				try
-				{
-					Checked = value != null && Convert.ToBoolean(value, CultureInfo.InvariantCulture);
-				}
-				finally
-				{
-					m_showingValue = false;
-				}
+				EditValues.While(ref m_showingValue, () => Checked = value != null && Convert.ToBoolean(value, CultureInfo.InvariantCulture));
 				SetEditValue(value);
 			}
 		}
@@ -337,20 +341,7 @@ namespace DevExpress.XtraEditors
 
 		private void SetEditValue(object value)
 		{
-			if (Equals(m_editValue, value))
-			{
-				return;
-			}
-			m_editValue = value;
-			m_refresher.Pushing = true;
-			try
-			{
-				EditValueChanged?.Invoke(this, EventArgs.Empty);
-			}
-			finally
-			{
-				m_refresher.Pushing = false;
-			}
+			EditValues.Set(ref m_editValue, value, this, EditValueChanged, m_refresher);
 		}
 	}
 
@@ -467,23 +458,14 @@ namespace DevExpress.XtraEditors
 			var style = Properties.TextEditStyle == TextEditStyles.Standard ? ComboBoxStyle.DropDown : ComboBoxStyle.DropDownList;
 			if (DropDownStyle != style)
 			{
-				m_showingValue = true;
-				try
-				{
-					DropDownStyle = style;
-				}
-				finally
-				{
-					m_showingValue = false;
-				}
+				EditValues.While(ref m_showingValue, () => DropDownStyle = style);
 			}
 			MaxDropDownItems = Math.Max(1, Properties.DropDownRows);
 		}
 
 		private void FillItems()
 		{
-			m_showingValue = true;
-			try
+			EditValues.While(ref m_showingValue, () =>
 			{
 				BeginUpdate();
 				base.Items.Clear();
@@ -492,18 +474,13 @@ namespace DevExpress.XtraEditors
 					base.Items.Add(item);
 				}
 				EndUpdate();
-			}
-			finally
-			{
-				m_showingValue = false;
-			}
+			});
 			ShowValue();
 		}
 
 		private void ShowValue()
 		{
-			m_showingValue = true;
-			try
+			EditValues.While(ref m_showingValue, () =>
 			{
 				var index = m_editValue == null ? -1 : base.Items.IndexOf(m_editValue);
 				if (SelectedIndex != index)
@@ -515,29 +492,12 @@ namespace DevExpress.XtraEditors
 					base.Text = Convert.ToString(m_editValue, CultureInfo.CurrentCulture) ?? string.Empty;
 				}
 				Invalidate();
-			}
-			finally
-			{
-				m_showingValue = false;
-			}
+			});
 		}
 
 		private void SetEditValue(object value)
 		{
-			if (Equals(m_editValue, value))
-			{
-				return;
-			}
-			m_editValue = value;
-			m_refresher.Pushing = true;
-			try
-			{
-				EditValueChanged?.Invoke(this, EventArgs.Empty);
-			}
-			finally
-			{
-				m_refresher.Pushing = false;
-			}
+			EditValues.Set(ref m_editValue, value, this, EditValueChanged, m_refresher);
 		}
 	}
 
@@ -604,19 +564,14 @@ namespace DevExpress.XtraEditors
 
 		private void ApplyProperties()
 		{
-			m_showingValue = true;
-			try
+			EditValues.While(ref m_showingValue, () =>
 			{
 				var hasRange = m_properties.MinValue != 0 || m_properties.MaxValue != 0;
 				m_number.Minimum = hasRange ? m_properties.MinValue : -1000000000m;
 				m_number.Maximum = hasRange ? Math.Max(m_properties.MinValue, m_properties.MaxValue) : 1000000000m;
 				m_number.DecimalPlaces = m_properties.IsFloatValue ? 2 : 0;
 				m_number.ReadOnly = m_properties.ReadOnly;
-			}
-			finally
-			{
-				m_showingValue = false;
-			}
+			});
 			ShowValue();
 		}
 
@@ -631,25 +586,12 @@ namespace DevExpress.XtraEditors
 			{
 				number = m_number.Minimum;
 			}
-			m_showingValue = true;
-			try
-			{
-				m_number.Value = Math.Min(m_number.Maximum, Math.Max(m_number.Minimum, number));
-			}
-			finally
-			{
-				m_showingValue = false;
-			}
+			EditValues.While(ref m_showingValue, () => m_number.Value = Math.Min(m_number.Maximum, Math.Max(m_number.Minimum, number)));
 		}
 
 		private void SetEditValue(object value)
 		{
-			if (Equals(m_editValue, value))
-			{
-				return;
-			}
-			m_editValue = value;
-			EditValueChanged?.Invoke(this, EventArgs.Empty);
+			EditValues.Set(ref m_editValue, value, this, EditValueChanged, null);
 		}
 	}
 
@@ -867,20 +809,7 @@ namespace DevExpress.XtraEditors
 
 		private void SetEditValue(object value)
 		{
-			if (Equals(m_editValue, value))
-			{
-				return;
-			}
-			m_editValue = value;
-			m_refresher.Pushing = true;
-			try
-			{
-				EditValueChanged?.Invoke(this, EventArgs.Empty);
-			}
-			finally
-			{
-				m_refresher.Pushing = false;
-			}
+			EditValues.Set(ref m_editValue, value, this, EditValueChanged, m_refresher);
 		}
 	}
 
@@ -1005,12 +934,7 @@ namespace DevExpress.XtraEditors
 
 		private void SetEditValue(object value)
 		{
-			if (Equals(m_editValue, value))
-			{
-				return;
-			}
-			m_editValue = value;
-			EditValueChanged?.Invoke(this, EventArgs.Empty);
+			EditValues.Set(ref m_editValue, value, this, EditValueChanged, null);
 		}
 	}
 
@@ -1061,15 +985,7 @@ namespace DevExpress.XtraEditors
 			var limit = Width - Panel2MinSize - SplitterWidth;
 			if (m_splitterPosition > 0 && limit > Panel1MinSize)
 			{
-				m_applying = true;
-				try
-				{
-					SplitterDistance = Math.Max(Panel1MinSize, Math.Min(m_splitterPosition, limit));
-				}
-				finally
-				{
-					m_applying = false;
-				}
+				EditValues.While(ref m_applying, () => SplitterDistance = Math.Max(Panel1MinSize, Math.Min(m_splitterPosition, limit)));
 			}
 		}
 	}

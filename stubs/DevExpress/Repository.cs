@@ -29,11 +29,7 @@ namespace DevExpress.XtraEditors.Repository
 		public bool ReadOnly
 		{
 			get => m_readOnly;
-			set
-			{
-				m_readOnly = value;
-				OnChanged();
-			}
+			set => SetChanged(ref m_readOnly, value);
 		}
 
 		public void BeginInit()
@@ -42,7 +38,7 @@ namespace DevExpress.XtraEditors.Repository
 
 		public void EndInit()
 		{
-			OnChanged();
+			Changed?.Invoke(this, EventArgs.Empty);
 		}
 
 		/// <summary>Creates the editor control a bar edit item hosts; null when the item has no editor of its own.</summary>
@@ -51,8 +47,9 @@ namespace DevExpress.XtraEditors.Repository
 			return null;
 		}
 
-		protected void OnChanged()
+		protected void SetChanged<T>(ref T field, T value)
 		{
+			field = value;
 			Changed?.Invoke(this, EventArgs.Empty);
 		}
 	}
@@ -86,11 +83,7 @@ namespace DevExpress.XtraEditors.Repository
 		public TextEditStyles TextEditStyle
 		{
 			get => m_textEditStyle;
-			set
-			{
-				m_textEditStyle = value;
-				OnChanged();
-			}
+			set => SetChanged(ref m_textEditStyle, value);
 		}
 	}
 
@@ -117,32 +110,20 @@ namespace DevExpress.XtraEditors.Repository
 		public bool IsFloatValue
 		{
 			get => m_isFloatValue;
-			set
-			{
-				m_isFloatValue = value;
-				OnChanged();
-			}
+			set => SetChanged(ref m_isFloatValue, value);
 		}
 
 		/// <summary>With MinValue, the allowed range; both 0 means no range.</summary>
 		public decimal MaxValue
 		{
 			get => m_maxValue;
-			set
-			{
-				m_maxValue = value;
-				OnChanged();
-			}
+			set => SetChanged(ref m_maxValue, value);
 		}
 
 		public decimal MinValue
 		{
 			get => m_minValue;
-			set
-			{
-				m_minValue = value;
-				OnChanged();
-			}
+			set => SetChanged(ref m_minValue, value);
 		}
 
 		internal override Control CreateEditor()
@@ -174,21 +155,13 @@ namespace DevExpress.XtraEditors.Repository
 		public object DataSource
 		{
 			get => m_dataSource;
-			set
-			{
-				m_dataSource = value;
-				OnChanged();
-			}
+			set => SetChanged(ref m_dataSource, value);
 		}
 
 		public char SeparatorChar
 		{
 			get => m_separatorChar;
-			set
-			{
-				m_separatorChar = value;
-				OnChanged();
-			}
+			set => SetChanged(ref m_separatorChar, value);
 		}
 
 		internal override Control CreateEditor()
@@ -204,11 +177,7 @@ namespace DevExpress.XtraEditors.Repository
 		public string Caption
 		{
 			get => m_caption;
-			set
-			{
-				m_caption = value ?? string.Empty;
-				OnChanged();
-			}
+			set => SetChanged(ref m_caption, value ?? string.Empty);
 		}
 	}
 
