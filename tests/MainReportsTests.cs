@@ -160,6 +160,8 @@ namespace Reporting.Tests
 			{
 				Get<TextEdit>(wizard, "txtName").Text = "Mail users";
 				Next(wizard);
+				// A kind the report did not use: the options page offers its default fields.
+				AdvancedSearchModule.LastCreated.AddCondition(ResultType.Project, "Name", "o");
 				Next(wizard);
 				Next(wizard);
 				Get<WizardControl>(wizard, "wizard").PerformFinish();
@@ -168,6 +170,8 @@ namespace Reporting.Tests
 			Assert.Equal("Mail users", ServerProvider.Server.ReportingDB.Read(MailCustomers).Name);
 			Assert.Contains("Mail users", ShownNames());
 			Assert.Contains("Legacy", Preview);
+			Assert.Contains("CRM rollout", Preview);
+			Assert.DoesNotContain("Mail migration", Preview);
 		}
 
 		[Fact]

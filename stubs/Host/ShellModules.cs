@@ -1,6 +1,6 @@
 // Stand-ins for the shell's own modules that the reporting dialogs open: advanced search (one
-// condition a line), search options (the given options and widths, narrowed to the kinds in use)
-// and contact search (a list of the stored contacts to pick from). Each is a small WinForms UI
+// condition a line), search options (the given options and widths, narrowed to the kinds in use,
+// with the defaults of a kind in use that they lack) and contact search (a list of the stored contacts to pick from). Each is a small WinForms UI
 // that a test can drive through its public members.
 using System;
 using System.Collections.Generic;
@@ -12,6 +12,7 @@ using PELDEBEX.Client.Framework.Business;
 using PELDEBEX.Client.Framework.Default.EventArgs;
 using PELDEBEX.Client.Framework.Main.BusinessPanel.EventArgs;
 using PELDEBEX.Client.Framework.Search.EventArgs;
+using PELDEBEX.Client.Library;
 using PELDEBEX.ServerCluster.Client;
 using PELDEBEX.ServerCluster.Search;
 
@@ -179,7 +180,8 @@ namespace PELDEBEX.Client.Framework.Modules
 
 	// Shows the options' fields and widths for the kinds in use. New takes a SearchOptionsArgs
 	// (the options and widths) or a ResultTypesArgs (the kinds in use); Get gives back copies of
-	// the options and widths holding only the kinds in use.
+	// the options and widths holding only the kinds in use, a kind they lack taking SearchConfig's
+	// default fields and widths.
 	public sealed class SearchOptionsModule : UserControl, IModule
 	{
 		private readonly ListView m_list;
@@ -240,6 +242,10 @@ namespace PELDEBEX.Client.Framework.Modules
 			{
 				fieldNames.Remove(kind);
 			}
+			foreach (var pair in SearchConfig.SearchOptions.FieldNames.Where(p => Offered(p.Key, fieldNames)))
+			{
+				fieldNames[pair.Key] = pair.Value.ToList();
+			}
 			return new SearchOptions
 			{
 				Type = options.Type,
@@ -259,7 +265,17 @@ namespace PELDEBEX.Client.Framework.Modules
 			{
 				copy.Remove(kind);
 			}
+			foreach (var pair in SearchConfig.FieldWidths.Where(p => Offered(p.Key, copy)))
+			{
+				copy[pair.Key] = new Dictionary<string, int>(pair.Value);
+			}
 			return copy;
+		}
+
+		// A kind in use that the given options lack.
+		private bool Offered<T>(ResultType kind, Dictionary<ResultType, T> given)
+		{
+			return given != null && m_kinds != null && InUse(kind) && !given.ContainsKey(kind);
 		}
 
 		private void ShowFields()
@@ -270,11 +286,12 @@ namespace PELDEBEX.Client.Framework.Modules
 			{
 				return;
 			}
-			foreach (var pair in m_options.FieldNames.Where(p => InUse(p.Key)))
+			var widths = Narrowed(m_widths);
+			foreach (var pair in Narrowed(m_options).FieldNames)
 			{
 				foreach (var field in pair.Value)
 				{
-					var width = m_widths != null && m_widths.TryGetValue(pair.Key, out var kindWidths) && kindWidths.TryGetValue(field, out var w) ? w.ToString() : string.Empty;
+					var width = widths != null && widths.TryGetValue(pair.Key, out var kindWidths) && kindWidths.TryGetValue(field, out var w) ? w.ToString() : string.Empty;
 					m_list.Items.Add(new ListViewItem(new[] { pair.Key.ToString(), PELDEBEX.Library.SearchIndex.IndexLib.GetFieldCaption(pair.Key, field) ?? field, width }));
 				}
 			}
