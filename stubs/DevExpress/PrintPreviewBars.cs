@@ -23,7 +23,18 @@ namespace DevExpress.XtraPrinting.Preview
 
 		public DevExpress.XtraPrinting.Control.PrintControl PrintControl { get; set; }
 
-		public ImageCollectionStreamer ImageStream { get; set; }
+		private ImageCollectionStreamer m_imageStream;
+
+		/// <summary>Its images: setting it hands the strip's images to the items (by their ImageIndex).</summary>
+		public ImageCollectionStreamer ImageStream
+		{
+			get => m_imageStream;
+			set
+			{
+				m_imageStream = value;
+				Images = value?.ToImageList();
+			}
+		}
 	}
 
 	public class PreviewBar : Bar

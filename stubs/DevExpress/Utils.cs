@@ -2,6 +2,9 @@
 // screens use (three-state booleans, display formats, float points, the image-stream resource type).
 using System;
 using System.Globalization;
+using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
 
 namespace DevExpress.Utils
 {
@@ -88,11 +91,24 @@ namespace DevExpress.Utils
 	}
 
 	/// <summary>
-	/// The serialized image list a bar manager reads from its resources. It carries no images here:
-	/// the art is not part of the project, so the buttons show their captions.
+	/// The image list a bar manager reads from its resources: one strip image holding square images
+	/// side by side, each as wide as the strip is high.
 	/// </summary>
-	[Serializable]
 	public sealed class ImageCollectionStreamer
 	{
+		private readonly Image m_strip;
+
+		public ImageCollectionStreamer(Stream stream)
+		{
+			m_strip = Image.FromStream(stream);
+		}
+
+		internal ImageList ToImageList()
+		{
+			var size = m_strip.Height;
+			var list = new ImageList { ImageSize = new Size(size, size), ColorDepth = ColorDepth.Depth32Bit };
+			list.Images.AddStrip(m_strip);
+			return list;
+		}
 	}
 }
