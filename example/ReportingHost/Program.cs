@@ -48,7 +48,7 @@ namespace ReportingHost
 				throw new ArgumentException("No module has the key " + moduleKey);
 			}
 
-			var form = new Form { Text = moduleKey, Width = 1280, Height = 720, StartPosition = FormStartPosition.CenterScreen };
+			var form = new Form { Text = moduleKey, Width = 1600, Height = 900, StartPosition = FormStartPosition.CenterScreen };
 			PELDEBEX.Client.Global.Global.FrmMain = form;
 			var module = (Control)Activator.CreateInstance(moduleType);
 			module.Dock = DockStyle.Fill;
