@@ -1,7 +1,8 @@
 // Stand-ins for the shell's own modules that the reporting dialogs open: advanced search (one
 // condition a line), search options (the given options and widths, narrowed to the kinds in use,
-// with the defaults of a kind in use that they lack) and contact search (a list of the stored contacts to pick from). Each is a small WinForms UI
-// that a test can drive through its public members.
+// with the defaults of a kind in use that they lack) and contact search (a list of the stored
+// contacts to pick from). Each is a small WinForms UI that a test can drive through its public
+// members.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
