@@ -51,10 +51,10 @@ namespace PELDEBEX.Client.Reporting.Main
          UIFrame.Images = ControlIconList.ImageList;
          m_mnuRefresh.ImageIndex = ControlIconList.Refresh;
          m_mnuExportExcel.ImageIndex = ControlIconList.Excel;
-         BindingFlags flags = BindingFlags.Public | BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Static;
+         BindingFlags flags = BindingFlags.Public | BindingFlags.Instance;
          int index = 0;
 
-         // Builds one read-only column per property of T, including non-public and static ones.
+         // Builds one read-only column per public instance property of T, the ones the grid binds.
          // The Description attribute gives the caption, and the property name is used when the
          // attribute is absent.
          foreach (var prop in typeof(T).GetProperties(flags))
@@ -102,10 +102,15 @@ namespace PELDEBEX.Client.Reporting.Main
             {
                mnuAutoRefreshTime.Enabled = true;
                // The interval is read from the spin editor on every check, so the last chosen
-               // minutes apply again after re-enabling.
-               timerAutoRefresh.Interval = ChangeMinutesToInterval(Convert.ToInt32(mnuAutoRefreshTime.EditValue));
-               timerAutoRefresh.Enabled = true;
-               timerAutoRefresh.Start();
+               // minutes apply again after re-enabling. An empty editor or 0 leaves the timer off
+               // until a positive value is entered.
+               int minutes = Convert.ToInt32(mnuAutoRefreshTime.EditValue);
+               if (minutes >= 1)
+               {
+                  timerAutoRefresh.Interval = ChangeMinutesToInterval(minutes);
+                  timerAutoRefresh.Enabled = true;
+                  timerAutoRefresh.Start();
+               }
             }
             else
             {
@@ -116,7 +121,9 @@ namespace PELDEBEX.Client.Reporting.Main
          };
          timerAutoRefresh.Tick += (s, e) =>
          {
-            M_refresh();
+            // A tick while a load runs is skipped, so loads never overlap.
+            if (m_mnuRefresh.Enabled)
+               M_refresh();
          };
          mnuAutoRefreshTime.EditValueChanged += (s, e) =>
          {
@@ -154,19 +161,30 @@ namespace PELDEBEX.Client.Reporting.Main
 
       /// <summary>
       /// Runs from Load, the Refresh button and each timer tick. Refresh stays disabled and the
-      /// loading panel is shown until CreateReport completes, so the button cannot start a second
-      /// load in the meantime.
+      /// loading panel is shown until CreateReport completes or fails, so neither the button nor
+      /// a tick can start a second load in the meantime.
       /// </summary>
       private async void M_refresh()
       {
          m_mnuRefresh.Enabled = false;
          m_gridView.ShowLoadingPanel();
-         // The await resumes on the UI thread, so the grid data source is assigned there.
-         var result = await this.CreateReport();
-         m_gridControl.DataSource = result;
-         m_gridControl.ForceInitialize();
-         m_mnuRefresh.Enabled = true;
-         m_gridView.HideLoadingPanel();
+         try
+         {
+            // The await resumes on the UI thread, so the grid data source is assigned there.
+            var result = await this.CreateReport();
+            m_gridControl.DataSource = result;
+            m_gridControl.ForceInitialize();
+         }
+         catch (System.Exception ex)
+         {
+            logger.LogError(ex, "M_refresh failed.");
+            PELDEBEXMessageBox.Show(ex.Message);
+         }
+         finally
+         {
+            m_mnuRefresh.Enabled = true;
+            m_gridView.HideLoadingPanel();
+         }
       }
 
       protected virtual System.Threading.Tasks.Task<System.Collections.Generic.IList<T>> CreateReport()

@@ -56,7 +56,7 @@ namespace PELDEBEX.Client.Reporting.Main
 			this.m_mnuRefreshInterval.Enabled = false;
 
 			this.m_mnuChkModifiedOn.Checked = true;
-			this.m_mnuLblModifiedOnTo.Visibility = BarItemVisibility.Never;
+			this.m_mnuLblModifiedOnFrom.Visibility = BarItemVisibility.Never;
 			this.m_mnuModifiedOnFrom.Visibility = BarItemVisibility.Never;
 			this.m_mnuLblModifiedOnTo.Visibility = BarItemVisibility.Never;
 			this.m_mnuModifiedOnTo.Visibility = BarItemVisibility.Never;
@@ -120,10 +120,15 @@ namespace PELDEBEX.Client.Reporting.Main
 			{
 				m_mnuRefreshInterval.Enabled = true;
 				// The spin editor holds a decimal, so it is converted to whole minutes before
-				// being turned into milliseconds.
-				m_refreshTimer.Interval = MinutesToMilliseconds(Convert.ToInt32(m_mnuRefreshInterval.EditValue));
-				m_refreshTimer.Enabled = true;
-				m_refreshTimer.Start();
+				// being turned into milliseconds. An empty editor or 0 leaves the timer off until
+				// a positive value is entered.
+				var intervalMinutes = Convert.ToInt32(m_mnuRefreshInterval.EditValue);
+				if (intervalMinutes >= 1)
+				{
+					m_refreshTimer.Interval = MinutesToMilliseconds(intervalMinutes);
+					m_refreshTimer.Enabled = true;
+					m_refreshTimer.Start();
+				}
 			}
 			else
 			{
@@ -194,12 +199,15 @@ namespace PELDEBEX.Client.Reporting.Main
 		}
 
 		/// <summary>
-		/// Each tick starts a refresh. The refresh reports its own errors, so nothing escapes this
-		/// async void handler.
+		/// Each tick starts a refresh unless one is still running. The refresh reports its own
+		/// errors, so nothing escapes this async void handler.
 		/// </summary>
 		private async void RefreshTimerOnTick(object sender, EventArgs e)
 		{
-			await RefreshReport();
+			if (m_mnuRefresh.Enabled)
+			{
+				await RefreshReport();
+			}
 		}
 
 		private void RefreshIntervalOnEditValueChanged(object sender, EventArgs e)
@@ -224,8 +232,8 @@ namespace PELDEBEX.Client.Reporting.Main
 		private async Task RefreshReport()
 		{
 			m_logger.LogInformation("RefreshReport called.");
-			// Refresh stays disabled until the finally block runs, so a second manual refresh
-			// cannot start while one is awaiting. Timer ticks are not blocked by this.
+			// Refresh stays disabled until the finally block runs, so neither a second manual
+			// refresh nor a timer tick can start while one is awaiting.
 			m_mnuRefresh.Enabled = false;
 			try
 			{

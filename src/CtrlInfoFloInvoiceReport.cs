@@ -400,11 +400,11 @@ namespace PELDEBEX.Client.Reporting.Main
 					{
 						InfoFloInvoiceViewModel viewModel = GetInfoFloRow(e.RowHandle);
 
-						if (viewModel.Currency.EqualsInvariant("SGD"))
+						if (isSgd && viewModel.Currency.EqualsInvariant("SGD"))
 						{
 							_decTotalSGD = _decTotalSGD + viewModel.Total;
 						}
-						else if (viewModel.Currency.EqualsInvariant("USD"))
+						else if (isUsd && viewModel.Currency.EqualsInvariant("USD"))
 						{
 							_decTotalUSD = _decTotalUSD + viewModel.Total;
 						}
@@ -438,11 +438,11 @@ namespace PELDEBEX.Client.Reporting.Main
 					{
 						InfoFloInvoiceViewModel viewModel = GetInfoFloRow(e.RowHandle);
 
-						if (viewModel.Currency.EqualsInvariant("SGD"))
+						if (isSgd && viewModel.Currency.EqualsInvariant("SGD"))
 						{
 							_decTaxSGD = _decTaxSGD + viewModel.Tax;
 						}
-						else if (viewModel.Currency.EqualsInvariant("USD"))
+						else if (isUsd && viewModel.Currency.EqualsInvariant("USD"))
 						{
 							_decTaxUSD = _decTaxUSD + viewModel.Tax;
 						}

@@ -457,7 +457,11 @@ public sealed class CtrlMain : BaseUserControl
 
     private void gridDoubleClick(DataRow row)
     {
-        BW_Edit_Item_ItemClick(null, null);
+        // Like the Edit button, a double-click edits only a report the user may write.
+        if (PermissionDB.IsAuthorized((PELDEBEX.ServerCluster.Reporting.Reporting)row[Column.Object], AccessRight.Write))
+        {
+            BW_Edit_Item_ItemClick(null, null);
+        }
     }
 
     private void CtrlMain_Load(object sender, EventArgs e)

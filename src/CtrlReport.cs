@@ -383,8 +383,8 @@ namespace PELDEBEX.Client.Reporting.Main
                 case FieldType.Calendar:
                     cell.Text = CalendarCategoryFormat.Instance.Format(null, field.Value, null); // NOLINT
                     break;
-                // These listed types must hold enum values. Otherwise the cast to Enum throws. All
-                // other unmapped types fall back to ToString.
+                // For these listed types an enum value shows its description and any other value
+                // its ToString, as all other unmapped types do.
                 default:
                     if (fieldType == FieldType.Boolean
                         || fieldType == FieldType.DateRange
@@ -394,7 +394,7 @@ namespace PELDEBEX.Client.Reporting.Main
                         || fieldType == FieldType.Numeric
                         || fieldType == FieldType.Text
                         || fieldType == FieldType.Status)
-                        cell.Text = Format.GetDescription((Enum)field.Value);
+                        cell.Text = field.Value is Enum value ? Format.GetDescription(value) : field.Value?.ToString();
                     else
                         cell.Text = field.Value?.ToString();
 

@@ -190,7 +190,9 @@ namespace PELDEBEX.Client.Reporting.Main
             {
                 ServerInfoFloInvoice serverInfoFloInvoice = ServerProvider.Server.InfoFloInvoiceDB.Update(ToServerInfoFloInvoice(InfoFloInvoiceViewModel));
                 // Keeps the server's copy so the next save sends the Timestamp and Version the
-                // server just returned, not the stale ones.
+                // server just returned, not the stale ones. The form stops listening to the
+                // caller's model it replaces.
+                _infoFloInvoiceViewModel.PropertyChanged -= OnmodelPropertyChanged;
                 _infoFloInvoiceViewModel = serverInfoFloInvoice.ToInfoFloInvoiceViewModel();
                 return true;
             }
@@ -266,7 +268,7 @@ namespace PELDEBEX.Client.Reporting.Main
                 cbbInvoiceType.Properties.Items.Add(type);
             }
             // Set after the items are added so the current type can match an entry in the list.
-            cbbInvoiceType.SelectedText = invoiceType;
+            cbbInvoiceType.SelectedItem = invoiceType;
         }
 
         private void OnContactSearchClick(object sender, EventArgs e)

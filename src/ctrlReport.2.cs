@@ -321,7 +321,7 @@ namespace PELDEBEX.Client.Reporting.Main
 			else if (fieldType == FieldType.Time) dataCell.Text = ((DateTime) field.Value).ToString("t");
 			else if (fieldType == FieldType.DateTime) dataCell.Text = ((DateTime) field.Value).ToString("g");
 			else if (fieldType == FieldType.UtcDateTime) dataCell.Text = UtcDateTimeFormat.Instance.Format(null, field.Value, null);
-			else if (fieldType == FieldType.Decimal) dataCell.Text = ((int) field.Value).ToString("n0");
+			else if (fieldType == FieldType.Decimal) dataCell.Text = Convert.ToDecimal(field.Value).ToString("n0");
 			else if (fieldType == FieldType.Int) dataCell.Text = ((long) field.Value).ToString("n0");
 			else if (fieldType == FieldType.Percent) dataCell.Text = Convert.ToDouble(field.Value).ToString("n2");
 			else if (fieldType == FieldType.Size)

@@ -251,7 +251,7 @@ namespace PELDEBEX.Client.Reporting.Main
 
             if (page == basicInfoWizardPage)
             {
-                if (string.IsNullOrEmpty(txtName.Text))
+                if (string.IsNullOrWhiteSpace(txtName.Text))
                 {
                     e.Valid = false;
                     e.ErrorText = "Desktop Forensics cannot continue until you provide the details below.";

@@ -165,6 +165,18 @@ namespace Reporting.Tests
 				View.Columns.Cast<GridColumn>().Select(c => c.Caption));
 			Assert.Equal(220, View.Columns[0].Width);
 			Assert.Equal(rows.Select(r => properties[0].GetValue(r)?.ToString()), Enumerable.Range(0, View.RowCount).Select(h => View.GetRowCellDisplayText(h, View.Columns[0])));
+
+			// A failed load is shown and Refresh works again.
+			ServerProvider.Server = new TestServer(ServerProvider.Server) { FailCustomReports = true };
+			var refresh = Get<BarButtonItem>(Module, "m_mnuRefresh");
+			refresh.PerformClick();
+			PumpUntil(() => Messages.Count == 1 && refresh.Enabled, "the load error");
+			Assert.Equal("custom reports unavailable", Messages[0]);
+
+			// Auto refresh with an empty interval leaves the timer off.
+			Get<BarEditItem>(Module, "mnuAutoRefreshTime").EditValue = null;
+			Get<BarCheckItem>(Module, "mnuAutoRefresh").PerformClick();
+			Assert.False(Get<System.Windows.Forms.Timer>(Module, "timerAutoRefresh").Enabled);
 		}
 
 		[Fact]
@@ -180,9 +192,12 @@ namespace Reporting.Tests
 
 			var timer = Get<System.Windows.Forms.Timer>(Module, "m_refreshTimer");
 			var interval = Get<BarEditItem>(Module, "m_mnuRefreshInterval");
-			interval.EditValue = 2m;
+			// An empty interval leaves the timer off until minutes are entered.
+			interval.EditValue = null;
 			Get<BarCheckItem>(Module, "m_mnuChkAutoRefresh").PerformClick();
 			Assert.True(interval.Enabled);
+			Assert.False(timer.Enabled);
+			interval.EditValue = 2m;
 			Assert.True(timer.Enabled);
 			Assert.Equal(2 * 60 * 1000, timer.Interval);
 			interval.EditValue = 0m;

@@ -139,6 +139,13 @@ namespace Reporting.Tests
 			OpenMain();
 			Focus(OpenTasks);
 			Assert.Equal(BarItemVisibility.Never, Item<BarButtonItem>("BW_Edit_Item").Visibility);
+			// Nor does a double-click open the wizard without the write right.
+			var openedWithoutRight = false;
+			using (WhenModal(wizard => { openedWithoutRight = true; Get<WizardControl>(wizard, "wizard").PerformCancel(); }))
+			{
+				DoubleClickRow(OpenTasks);
+			}
+			Assert.False(openedWithoutRight);
 			Focus(MailCustomers);
 			Assert.Equal(BarItemVisibility.Always, Item<BarButtonItem>("BW_Edit_Item").Visibility);
 

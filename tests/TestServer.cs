@@ -8,13 +8,14 @@ using SavedReport = PELDEBEX.ServerCluster.Reporting.Reporting;
 namespace Reporting.Tests
 {
 	/// <summary>
-	/// The server replacement seen through a test: records the searches it is asked for, and fails the saved reports
-	/// or the search on demand.
+	/// The server replacement seen through a test: records the searches it is asked for, and fails the saved reports,
+	/// the custom reports or the search on demand.
 	/// </summary>
 	public class TestServer : IClientImpl, IReportingDB, ISearchService
 	{
 		private readonly IClientImpl m_inner;
 		public bool FailReports;
+		public bool FailCustomReports;
 		public bool FailSearch;
 		public SearchRequest LastSearch;
 
@@ -30,7 +31,7 @@ namespace Reporting.Tests
 		public IReportDB InvoiceReportDB => m_inner.InvoiceReportDB;
 		public IReportDB TaskReportDB => m_inner.TaskReportDB;
 		public IOpportunityReportDB OpportunityReportDB => m_inner.OpportunityReportDB;
-		public ICustomReportDB CustomReportDB => m_inner.CustomReportDB;
+		public ICustomReportDB CustomReportDB => FailCustomReports ? throw new InvalidOperationException("custom reports unavailable") : m_inner.CustomReportDB;
 		public IContactMetaDB ContactMetaDB => m_inner.ContactMetaDB;
 		public IContactDB ContactDB => m_inner.ContactDB;
 		public IInfoFloInvoiceDB InfoFloInvoiceDB => m_inner.InfoFloInvoiceDB;

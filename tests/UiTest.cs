@@ -69,9 +69,9 @@ namespace Reporting.Tests
 
 		/// <summary>
 		/// Answers the next window that opens the way a user would, from a timer
-		/// tick inside its modal loop.
+		/// tick inside its modal loop. Disposing the returned timer stops waiting.
 		/// </summary>
-		public void WhenModal(Action<Form> answer)
+		public Timer WhenModal(Action<Form> answer)
 		{
 			var before = Application.OpenForms.Cast<Form>().ToList();
 			var timer = new Timer { Interval = 100 };
@@ -86,6 +86,7 @@ namespace Reporting.Tests
 				}
 			};
 			timer.Start();
+			return timer;
 		}
 
 		/// <summary>Clicks the button with the given text in a window.</summary>

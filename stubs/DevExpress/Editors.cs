@@ -395,24 +395,6 @@ namespace DevExpress.XtraEditors
 			set => base.Text = value;
 		}
 
-		/// <summary>Setting it picks the item with that text, or types the text when the text editor is enabled.</summary>
-		public new string SelectedText
-		{
-			get => DropDownStyle == ComboBoxStyle.DropDownList ? Text : base.SelectedText;
-			set
-			{
-				var match = Properties.Items.FirstOrDefault(item => Convert.ToString(item, CultureInfo.CurrentCulture) == value);
-				if (match != null)
-				{
-					EditValue = match;
-				}
-				else if (DropDownStyle != ComboBoxStyle.DropDownList)
-				{
-					base.SelectedText = value;
-				}
-			}
-		}
-
 		protected override void OnSelectedIndexChanged(EventArgs e)
 		{
 			base.OnSelectedIndexChanged(e);
