@@ -18,7 +18,7 @@ namespace PELDEBEX.Client.Reporting.Main
    {
       private readonly ILogger logger;
       private System.ComponentModel.IContainer components;
-      private BarManager UIFrame;
+      private BarManager barManager;
       private Bar barTools;
       private BarDockControl barDockControlTop;
       private BarDockControl barDockControlBottom;
@@ -31,7 +31,7 @@ namespace PELDEBEX.Client.Reporting.Main
       private DevExpress.XtraEditors.Repository.RepositoryItemSpinEdit spinAutoRefreshTime;
       private BarCheckItem mnuAutoRefresh;
       private BarButtonItem m_mnuExportExcel;
-      private System.Windows.Forms.SaveFileDialog dlgExportToCSV;
+      private System.Windows.Forms.SaveFileDialog dlgExportToExcel;
       private System.Windows.Forms.Timer timerAutoRefresh;
       private BarStaticItem lblMinutes;
 
@@ -39,16 +39,16 @@ namespace PELDEBEX.Client.Reporting.Main
       {
          logger = AppLogger.CreateLogger(System.Reflection.MethodBase.GetCurrentMethod()?.DeclaringType);
          InitializeComponent();
-         m_InitUI();
-         m_InitEvent();
+         InitUI();
+         InitEvents();
       }
 
-      private void m_InitUI()
+      private void InitUI()
       {
          SuspendLayout();
          // Saved layouts keep only the column arrangement and leave out data settings.
          m_gridView.OptionsLayout.StoreDataSettings = false;
-         UIFrame.Images = ControlIconList.ImageList;
+         barManager.Images = ControlIconList.ImageList;
          m_mnuRefresh.ImageIndex = ControlIconList.Refresh;
          m_mnuExportExcel.ImageIndex = ControlIconList.Excel;
          BindingFlags flags = BindingFlags.Public | BindingFlags.Instance;
@@ -77,11 +77,11 @@ namespace PELDEBEX.Client.Reporting.Main
          ChangeUILanguage();
          ResumeLayout();
       }
-      private void m_InitEvent()
+      private void InitEvents()
       {
          Load += (s, e) =>
          {
-            M_refresh();
+            RefreshReport();
          };
          LanguageService.LanguageChanged += LanguageService_LanguageChanged;
          m_gridView.CustomColumnDisplayText += (s, e) =>
@@ -94,7 +94,7 @@ namespace PELDEBEX.Client.Reporting.Main
                {
                   e.DisplayText = "";
                }
-            };
+            }
          };
          mnuAutoRefresh.CheckedChanged += (s, e) =>
          {
@@ -123,7 +123,7 @@ namespace PELDEBEX.Client.Reporting.Main
          {
             // A tick while a load runs is skipped, so loads never overlap.
             if (m_mnuRefresh.Enabled)
-               M_refresh();
+               RefreshReport();
          };
          mnuAutoRefreshTime.EditValueChanged += (s, e) =>
          {
@@ -134,21 +134,21 @@ namespace PELDEBEX.Client.Reporting.Main
             timerAutoRefresh.Interval = ChangeMinutesToInterval(minutes);
             timerAutoRefresh.Start();
          };
-         m_mnuRefresh.ItemClick += m_MenuItemClick;
-         m_mnuExportExcel.ItemClick += m_MenuItemClick;
+         m_mnuRefresh.ItemClick += MenuItemClick;
+         m_mnuExportExcel.ItemClick += MenuItemClick;
       }
 
-      private void m_MenuItemClick(object sender, ItemClickEventArgs e)
+      private void MenuItemClick(object sender, ItemClickEventArgs e)
       {
          if (e.Item == m_mnuRefresh)
-            M_refresh();
+            RefreshReport();
          else if (e.Item == m_mnuExportExcel)
          {
-            if (dlgExportToCSV.ShowDialog(this) == System.Windows.Forms.DialogResult.OK)
+            if (dlgExportToExcel.ShowDialog(this) == System.Windows.Forms.DialogResult.OK)
             {
                try
                {
-                  m_gridView.ExportToXls(dlgExportToCSV.FileName);
+                  m_gridView.ExportToXls(dlgExportToExcel.FileName);
                }
                catch (System.Exception ex)
                {
@@ -164,7 +164,7 @@ namespace PELDEBEX.Client.Reporting.Main
       /// loading panel is shown until CreateReport completes or fails, so neither the button nor
       /// a tick can start a second load in the meantime.
       /// </summary>
-      private async void M_refresh()
+      private async void RefreshReport()
       {
          m_mnuRefresh.Enabled = false;
          m_gridView.ShowLoadingPanel();
@@ -177,7 +177,7 @@ namespace PELDEBEX.Client.Reporting.Main
          }
          catch (System.Exception ex)
          {
-            logger.LogError(ex, "M_refresh failed.");
+            logger.LogError(ex, "RefreshReport failed.");
             PELDEBEXMessageBox.Show(ex.Message);
          }
          finally
@@ -237,7 +237,7 @@ namespace PELDEBEX.Client.Reporting.Main
       private void InitializeComponent()
       {
          this.components = new System.ComponentModel.Container();
-         this.UIFrame = new BarManager(this.components);
+         this.barManager = new BarManager(this.components);
          this.barTools = new Bar();
          this.m_mnuRefresh = new BarButtonItem();
          this.mnuAutoRefresh = new BarCheckItem();
@@ -250,26 +250,26 @@ namespace PELDEBEX.Client.Reporting.Main
          this.barDockControlRight = new BarDockControl();
          this.m_gridControl = new DevExpress.XtraGrid.GridControl();
          this.m_gridView = new GridView();
-         this.dlgExportToCSV = new System.Windows.Forms.SaveFileDialog();
+         this.dlgExportToExcel = new System.Windows.Forms.SaveFileDialog();
          this.timerAutoRefresh = new System.Windows.Forms.Timer(this.components);
          this.lblMinutes = new BarStaticItem();
-         ((System.ComponentModel.ISupportInitialize)(this.UIFrame)).BeginInit();
+         ((System.ComponentModel.ISupportInitialize)(this.barManager)).BeginInit();
          ((System.ComponentModel.ISupportInitialize)(this.spinAutoRefreshTime)).BeginInit();
          ((System.ComponentModel.ISupportInitialize)(this.m_gridControl)).BeginInit();
          ((System.ComponentModel.ISupportInitialize)(this.m_gridView)).BeginInit();
          this.SuspendLayout();
          // 
-         // UIFrame
+         // barManager
          // 
-         this.UIFrame.Bars.AddRange(new Bar[] { this.barTools });
-         this.UIFrame.DockControls.Add(this.barDockControlTop);
-         this.UIFrame.DockControls.Add(this.barDockControlBottom);
-         this.UIFrame.DockControls.Add(this.barDockControlLeft);
-         this.UIFrame.DockControls.Add(this.barDockControlRight);
-         this.UIFrame.Form = this;
-         this.UIFrame.Items.AddRange(new BarItem[] { this.m_mnuRefresh, this.mnuAutoRefreshTime, this.mnuAutoRefresh, this.m_mnuExportExcel, this.lblMinutes });
-         this.UIFrame.MaxItemId = 8;
-         this.UIFrame.RepositoryItems.AddRange(new DevExpress.XtraEditors.Repository.RepositoryItem[] { this.spinAutoRefreshTime });
+         this.barManager.Bars.AddRange(new Bar[] { this.barTools });
+         this.barManager.DockControls.Add(this.barDockControlTop);
+         this.barManager.DockControls.Add(this.barDockControlBottom);
+         this.barManager.DockControls.Add(this.barDockControlLeft);
+         this.barManager.DockControls.Add(this.barDockControlRight);
+         this.barManager.Form = this;
+         this.barManager.Items.AddRange(new BarItem[] { this.m_mnuRefresh, this.mnuAutoRefreshTime, this.mnuAutoRefresh, this.m_mnuExportExcel, this.lblMinutes });
+         this.barManager.MaxItemId = 8;
+         this.barManager.RepositoryItems.AddRange(new DevExpress.XtraEditors.Repository.RepositoryItem[] { this.spinAutoRefreshTime });
          // 
          // barTools
          // 
@@ -358,7 +358,7 @@ namespace PELDEBEX.Client.Reporting.Main
          this.m_gridControl.Dock = System.Windows.Forms.DockStyle.Fill;
          this.m_gridControl.Location = new System.Drawing.Point(0, 29);
          this.m_gridControl.MainView = this.m_gridView;
-         this.m_gridControl.MenuManager = this.UIFrame;
+         this.m_gridControl.MenuManager = this.barManager;
          this.m_gridControl.Name = Resources.StringTable.GetString(1990);
          this.m_gridControl.Size = new System.Drawing.Size(759, 655);
          this.m_gridControl.TabIndex = 4;
@@ -377,11 +377,11 @@ namespace PELDEBEX.Client.Reporting.Main
          this.m_gridView.OptionsView.ShowGroupPanel = false;
          this.m_gridView.OptionsView.ShowIndicator = false;
          // 
-         // dlgExportToCSV
+         // dlgExportToExcel
          // 
-         this.dlgExportToCSV.DefaultExt = Resources.StringTable.GetString(2230);
-         this.dlgExportToCSV.FileName = Resources.StringTable.GetString(2240);
-         this.dlgExportToCSV.Filter = Resources.StringTable.GetString(2268);
+         this.dlgExportToExcel.DefaultExt = Resources.StringTable.GetString(2230);
+         this.dlgExportToExcel.FileName = Resources.StringTable.GetString(2240);
+         this.dlgExportToExcel.Filter = Resources.StringTable.GetString(2268);
          // 
          // lblMinutes
          // 
@@ -401,7 +401,7 @@ namespace PELDEBEX.Client.Reporting.Main
          this.Controls.Add(this.barDockControlTop);
          this.Name = Resources.StringTable.GetString(2338);
          this.Size = new System.Drawing.Size(759, 684);
-         ((System.ComponentModel.ISupportInitialize)(this.UIFrame)).EndInit();
+         ((System.ComponentModel.ISupportInitialize)(this.barManager)).EndInit();
          ((System.ComponentModel.ISupportInitialize)(this.spinAutoRefreshTime)).EndInit();
          ((System.ComponentModel.ISupportInitialize)(this.m_gridControl)).EndInit();
          ((System.ComponentModel.ISupportInitialize)(this.m_gridView)).EndInit();

@@ -217,7 +217,7 @@ namespace Reporting.Tests
 			Open("Reporting.Modules.TaskWithLatestActivitiesReport");
 			PumpUntil(() => View.RowCount > 0, "the tasks");
 			var file = Path.Combine(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName, "tasks.xls");
-			var dialog = Get<SaveFileDialog>(Module, "dlgExportToCSV");
+			var dialog = Get<SaveFileDialog>(Module, "dlgExportToExcel");
 			var export = Get<BarButtonItem>(Module, "m_mnuExportExcel");
 			dialog.FileName = file;
 			WhenModal(window => ClickButton(window, "Save"));
