@@ -2,10 +2,8 @@ using DevExpress.Utils;
 using DevExpress.XtraBars;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
-using DevExpress.XtraGrid.Views.Base;
 using Microsoft.Extensions.Logging;
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
@@ -37,8 +35,8 @@ namespace PELDEBEX.Client.Reporting.Main
 
     public CtrlContact3Report()
     {
-      this.InitializeComponent2();
-      this.FormEvents();
+      this.InitializeComponent();
+      this.AttachEventHandlers();
     }
 
     /// <summary>
@@ -46,7 +44,7 @@ namespace PELDEBEX.Client.Reporting.Main
     /// same separator character that FilterReport splits on and the save and remove methods join
     /// with.
     /// </summary>
-    private void InitializeComponent2()
+    private void InitializeComponent()
     {
       this.SuspendLayout();
       this.m_mnuProduct.Visibility = BarItemVisibility.Always;
@@ -65,21 +63,21 @@ namespace PELDEBEX.Client.Reporting.Main
       this.ResumeLayout();
     }
 
-    private void FormEvents()
+    private void AttachEventHandlers()
     {
       this.Load += new EventHandler(this.CtrlContact3Report_Load);
-      this.m_mnuSearch.ItemClick += new ItemClickEventHandler(this.M_MnuSearch_ItemClick);
-      this.m_mnuUpdate.ItemClick += new ItemClickEventHandler(this.M_MnuUpdate_ItemClick);
-      this.m_mnuRemove.ItemClick += new ItemClickEventHandler(this.M_MnuRemove_ItemClick);
+      this.m_mnuSearch.ItemClick += new ItemClickEventHandler(this.m_mnuSearch_ItemClick);
+      this.m_mnuUpdate.ItemClick += new ItemClickEventHandler(this.m_mnuUpdate_ItemClick);
+      this.m_mnuRemove.ItemClick += new ItemClickEventHandler(this.m_mnuRemove_ItemClick);
     }
 
     /// <summary>
     /// Fills the product and code pickers as soon as the control loads, so the user can filter
     /// before any report exists.
     /// </summary>
-    private void CtrlContact3Report_Load(object c, EventArgs e) => this.EditionReportDB();
+    private void CtrlContact3Report_Load(object sender, EventArgs e) => this.LoadClassificationValues();
 
-    private async void M_MnuSearch_ItemClick(object c, ItemClickEventArgs e)
+    private async void m_mnuSearch_ItemClick(object sender, ItemClickEventArgs e)
     {
       try
       {
@@ -92,7 +90,7 @@ namespace PELDEBEX.Client.Reporting.Main
       catch (Exception ex)
       {
         this.m_logger.LogError(ex, "An error occurred while search{at}");
-        int num = (int) PELDEBEXMessageBox.Show(ex.Message, LanguageService.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+        PELDEBEXMessageBox.Show(ex.Message, LanguageService.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Hand);
       }
       finally
       {
@@ -106,7 +104,7 @@ namespace PELDEBEX.Client.Reporting.Main
     /// shows. The save then touches only those contacts, and the second search refreshes the grid
     /// and the result count.
     /// </summary>
-    private async void M_MnuUpdate_ItemClick(object c, ItemClickEventArgs e)
+    private async void m_mnuUpdate_ItemClick(object sender, ItemClickEventArgs e)
     {
       try
       {
@@ -120,7 +118,7 @@ namespace PELDEBEX.Client.Reporting.Main
       }
       catch (Exception ex)
       {
-        int num = (int) MessageBox.Show(ex.Message, LanguageService.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+        MessageBox.Show(ex.Message, LanguageService.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Hand);
       }
       finally
       {
@@ -133,7 +131,7 @@ namespace PELDEBEX.Client.Reporting.Main
     /// Same sequence as the update handler, but it strips the chosen classifications instead of
     /// adding them.
     /// </summary>
-    private async void M_MnuRemove_ItemClick(object c, ItemClickEventArgs e)
+    private async void m_mnuRemove_ItemClick(object sender, ItemClickEventArgs e)
     {
       try
       {
@@ -145,7 +143,7 @@ namespace PELDEBEX.Client.Reporting.Main
       }
       catch (Exception ex)
       {
-        int num = (int) MessageBox.Show(ex.Message, LanguageService.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+        MessageBox.Show(ex.Message, LanguageService.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Hand);
       }
       finally
       {
@@ -159,24 +157,23 @@ namespace PELDEBEX.Client.Reporting.Main
     /// </summary>
     protected override async Task<CustomReport> CreateReport()
     {
-      this.EditionReportDB();
-      Task<CustomReport> customReport = Task.Factory.StartNew<CustomReport>(new Func<CustomReport>(this.CreateReportDB));
-      return await customReport;
+      this.LoadClassificationValues();
+      return await Task.Factory.StartNew(this.CreateReportDB);
     }
 
     private async Task Search()
     {
       CustomReport customReport = await this.FilterReport(this.m_customReport);
       this.m_logger.LogInformation("Filling GridControl");
-      ((ColumnView) this.m_gridView).Columns.Clear();
+      this.m_gridView.Columns.Clear();
       DataTable dataTable = this.CustomReportToDataTable(customReport);
-      this.m_gridControl.DataSource = (object) dataTable;
+      this.m_gridControl.DataSource = dataTable;
       // Forces the grid to create its columns now, so the date formatting loop below has columns
       // to work on.
       this.m_gridControl.ForceInitialize();
-      foreach (GridColumn column in (CollectionBase) ((ColumnView) this.m_gridView).Columns)
+      foreach (GridColumn column in this.m_gridView.Columns)
       {
-        if (column.ColumnType == typeof (DateTime))
+        if (column.ColumnType == typeof(DateTime))
         {
           column.DisplayFormat.FormatType = FormatType.DateTime;
           column.DisplayFormat.FormatString = Format.GetDateTimeFormat();
@@ -195,9 +192,9 @@ namespace PELDEBEX.Client.Reporting.Main
       {
         ColumnMetas = customReport.ColumnMetas
       };
-      ISet<string> selectedFilter1 = this.GetSelectedFilter(this.m_mnuProduct);
-      ISet<string> selectedFilter2 = this.GetSelectedFilter(this.m_mnuCode);
-      if (selectedFilter1.Count == 0 && selectedFilter2.Count == 0)
+      ISet<string> selectedProducts = this.GetSelectedFilter(this.m_mnuProduct);
+      ISet<string> selectedCodes = this.GetSelectedFilter(this.m_mnuCode);
+      if (selectedProducts.Count == 0 && selectedCodes.Count == 0)
       {
         // With no filter, the original Rows list is shared rather than copied. In both branches
         // the row dictionaries are the same objects as in m_customReport, so edits made by the
@@ -206,59 +203,59 @@ namespace PELDEBEX.Client.Reporting.Main
       }
       else
       {
-        foreach (IDictionary<string, object> row in (IList<IDictionary<string, object>>) customReport.Rows)
+        foreach (IDictionary<string, object> row in customReport.Rows)
         {
-          row.TryGetValue("Product", out object obj1);
-          string str1 = obj1 as string ?? string.Empty;
-          row.TryGetValue("Code", out object obj2);
-          string str2 = obj2 as string ?? string.Empty;
-          IEnumerable<string> source1 = str1.Split(new char[1]
+          row.TryGetValue("Product", out object productValue);
+          string productText = productValue as string ?? string.Empty;
+          row.TryGetValue("Code", out object codeValue);
+          string codeText = codeValue as string ?? string.Empty;
+          IEnumerable<string> rowProducts = productText.Split(new[]
           {
             Global.Global.ComboCustomFieldSeparatorChar
           }, StringSplitOptions.RemoveEmptyEntries);
-          IEnumerable<string> source2 = str2.Split(new char[1]
+          IEnumerable<string> rowCodes = codeText.Split(new[]
           {
             Global.Global.ComboCustomFieldSeparatorChar
           }, StringSplitOptions.RemoveEmptyEntries);
           // Matching is case-sensitive here because the sets use the default comparer, unlike the
           // case-insensitive sets used when saving.
-          bool flag1 = selectedFilter1.Count == 0 || source1.Any<string>(p => selectedFilter1.Contains(p));
-          bool flag2 = selectedFilter2.Count == 0 || source2.Any<string>(c => selectedFilter2.Contains(c));
-          if (flag1 & flag2)
-            ((IList<IDictionary<string, object>>) this.m_filteredCustomReport.Rows).Add(row);
+          bool productMatches = selectedProducts.Count == 0 || rowProducts.Any(p => selectedProducts.Contains(p));
+          bool codeMatches = selectedCodes.Count == 0 || rowCodes.Any(c => selectedCodes.Contains(c));
+          if (productMatches && codeMatches)
+            this.m_filteredCustomReport.Rows.Add(row);
         }
       }
       // The caption always reflects the rows that the save and remove actions will act on.
-      this.m_mnuTotalResults.Caption = string.Format(Language.Language.LblToolTipForm_Results, (object) ((IList<IDictionary<string, object>>) this.m_filteredCustomReport.Rows).Count);
-      return Task.FromResult<CustomReport>(this.m_filteredCustomReport);
+      this.m_mnuTotalResults.Caption = string.Format(Language.Language.LblToolTipForm_Results, this.m_filteredCustomReport.Rows.Count);
+      return Task.FromResult(this.m_filteredCustomReport);
     }
 
     /// <summary>
     /// A null EditValue yields an empty set. Entries are trimmed and empty pieces are dropped, so
     /// "A; ;B" gives {A, B}.
     /// </summary>
-    private HashSet<string> GetSelectedFilter(BarEditItem c) => ((c.EditValue)?.ToString() ?? string.Empty).Split(new char[1]
+    private HashSet<string> GetSelectedFilter(BarEditItem item) => (item.EditValue?.ToString() ?? string.Empty).Split(new[]
     {
       Global.Global.ComboCustomFieldSeparatorChar
-    }, StringSplitOptions.RemoveEmptyEntries).Select<string, string>((Func<string, string>) (e => e.Trim())).ToHashSet<string>();
+    }, StringSplitOptions.RemoveEmptyEntries).Select(value => value.Trim()).ToHashSet();
 
     /// <summary>
     /// The filter editors and the add/remove editors are bound to the same value lists, so users
     /// can only pick values that exist in the contact metadata.
     /// </summary>
-    private void EditionReportDB()
+    private void LoadClassificationValues()
     {
       foreach (EntityMeta entityMeta in this.Server.ContactMetaDB.LoadAll())
       {
         if (entityMeta.Name.EqualsInvariant("Product"))
         {
-          this.m_repProduct.DataSource = (object) entityMeta.DataValues;
-          this.m_repNewProduct.DataSource = (object) entityMeta.DataValues;
+          this.m_repProduct.DataSource = entityMeta.DataValues;
+          this.m_repNewProduct.DataSource = entityMeta.DataValues;
         }
         else if (entityMeta.Name.EqualsInvariant("Code"))
         {
-          this.m_repCode.DataSource = (object) entityMeta.DataValues;
-          this.m_repNewCode.DataSource = (object) entityMeta.DataValues;
+          this.m_repCode.DataSource = entityMeta.DataValues;
+          this.m_repNewCode.DataSource = entityMeta.DataValues;
         }
       }
     }
@@ -268,33 +265,33 @@ namespace PELDEBEX.Client.Reporting.Main
     /// </summary>
     private void SaveAdditionalClassification()
     {
-      ISet<string> selectedFilter1 = this.GetSelectedFilter(this.m_mnuNewProduct);
-      ISet<string> selectedFilter2 = this.GetSelectedFilter(this.m_mnuNewCode);
-      foreach (IDictionary<string, object> row in (IList<IDictionary<string, object>>) this.m_filteredCustomReport.Rows)
+      ISet<string> selectedProducts = this.GetSelectedFilter(this.m_mnuNewProduct);
+      ISet<string> selectedCodes = this.GetSelectedFilter(this.m_mnuNewCode);
+      foreach (IDictionary<string, object> row in this.m_filteredCustomReport.Rows)
       {
-        row.TryGetValue("ContactGuid", out object obj);
-        if (obj != null)
+        row.TryGetValue("ContactGuid", out object contactGuid);
+        if (contactGuid != null)
         {
-          Guid guid = (Guid) obj;
+          Guid guid = (Guid) contactGuid;
           ContactLong contact = this.Server.ContactDB.Read(guid);
           // The union ignores case and keeps the casing already stored. For example, {A, b} plus
           // {a, C} gives {A, b, C}. A value that is not an IList<string> counts as empty.
-          HashSet<string> collection1 = new HashSet<string>((IEnumerable<string>) (((IDictionary<string, object>) ((ObjectExtension) contact.Extension).Extensions)["Product"] as IList<string> ?? new List<string>()), (IEqualityComparer<string>) StringComparer.OrdinalIgnoreCase);
-          HashSet<string> collection2 = new HashSet<string>((IEnumerable<string>) (((IDictionary<string, object>) ((ObjectExtension) contact.Extension).Extensions)["Code"] as IList<string> ?? new List<string>()), (IEqualityComparer<string>) StringComparer.OrdinalIgnoreCase);
-          ((ISet<string>) collection1).AddRange<string>((IEnumerable<string>) selectedFilter1);
-          ((ISet<string>) collection2).AddRange<string>((IEnumerable<string>) selectedFilter2);
+          HashSet<string> products = new HashSet<string>(contact.Extension.Extensions["Product"] as IList<string> ?? new List<string>(), StringComparer.OrdinalIgnoreCase);
+          HashSet<string> codes = new HashSet<string>(contact.Extension.Extensions["Code"] as IList<string> ?? new List<string>(), StringComparer.OrdinalIgnoreCase);
+          products.AddRange(selectedProducts);
+          codes.AddRange(selectedCodes);
           // Sorted so the stored list and the displayed string are in a stable order.
-          IList<string> list1 = collection1.OrderBy<string, string>((Func<string, string>) (p => p)).ToList<string>();
-          IList<string> list2 = collection2.OrderBy<string, string>((Func<string, string>) (p => p)).ToList<string>();
-          ((IDictionary<string, object>) ((ObjectExtension) contact.Extension).Extensions)["Product"] = (object) list1;
-          ((IDictionary<string, object>) ((ObjectExtension) contact.Extension).Extensions)["Code"] = (object) list2;
+          IList<string> sortedProducts = products.OrderBy(p => p).ToList();
+          IList<string> sortedCodes = codes.OrderBy(p => p).ToList();
+          contact.Extension.Extensions["Product"] = sortedProducts;
+          contact.Extension.Extensions["Code"] = sortedCodes;
           // Each contact is written even when nothing was selected, because an empty selection
           // still rewrites the sorted list.
           this.Server.ContactDB.Update(contact);
           // Updates the cached row so the following search filters on the new values without
           // reloading the report.
-          row["Product"] = (object) string.Join($"{Global.Global.ComboCustomFieldSeparatorChar}", (IEnumerable<string>) list1);
-          row["Code"] = (object) string.Join($"{Global.Global.ComboCustomFieldSeparatorChar}", (IEnumerable<string>) list2);
+          row["Product"] = string.Join($"{Global.Global.ComboCustomFieldSeparatorChar}", sortedProducts);
+          row["Code"] = string.Join($"{Global.Global.ComboCustomFieldSeparatorChar}", sortedCodes);
         }
       }
     }
@@ -305,28 +302,28 @@ namespace PELDEBEX.Client.Reporting.Main
     /// </summary>
     private void RemoveAdditionalClassification()
     {
-      ISet<string> selectedFilter1 = this.GetSelectedFilter(this.m_mnuNewProduct);
-      ISet<string> selectedFilter2 = this.GetSelectedFilter(this.m_mnuNewCode);
-      foreach (IDictionary<string, object> row in (IList<IDictionary<string, object>>) this.m_filteredCustomReport.Rows)
+      ISet<string> selectedProducts = this.GetSelectedFilter(this.m_mnuNewProduct);
+      ISet<string> selectedCodes = this.GetSelectedFilter(this.m_mnuNewCode);
+      foreach (IDictionary<string, object> row in this.m_filteredCustomReport.Rows)
       {
-        row.TryGetValue("ContactGuid", out object obj);
-        if (obj != null)
+        row.TryGetValue("ContactGuid", out object contactGuid);
+        if (contactGuid != null)
         {
-          Guid guid = (Guid) obj;
+          Guid guid = (Guid) contactGuid;
           ContactLong contact = this.Server.ContactDB.Read(guid);
-          HashSet<string> strings1 = new HashSet<string>((IEnumerable<string>) (((IDictionary<string, object>) ((ObjectExtension) contact.Extension).Extensions)["Product"] as IList<string> ?? new List<string>()), (IEqualityComparer<string>) StringComparer.OrdinalIgnoreCase);
-          HashSet<string> strings2 = new HashSet<string>((IEnumerable<string>) (((IDictionary<string, object>) ((ObjectExtension) contact.Extension).Extensions)["Code"] as IList<string> ?? new List<string>()), (IEqualityComparer<string>) StringComparer.OrdinalIgnoreCase);
-          foreach (string str in (IEnumerable<string>) selectedFilter1)
-            strings1.Remove(str);
-          foreach (string str in (IEnumerable<string>) selectedFilter2)
-            strings2.Remove(str);
-          IList<string> list1 = strings1.OrderBy<string, string>((Func<string, string>) (p => p)).ToList<string>();
-          IList<string> list2 = strings2.OrderBy<string, string>((Func<string, string>) (p => p)).ToList<string>();
-          ((IDictionary<string, object>) ((ObjectExtension) contact.Extension).Extensions)["Product"] = (object) list1;
-          ((IDictionary<string, object>) ((ObjectExtension) contact.Extension).Extensions)["Code"] = (object) list2;
+          HashSet<string> products = new HashSet<string>(contact.Extension.Extensions["Product"] as IList<string> ?? new List<string>(), StringComparer.OrdinalIgnoreCase);
+          HashSet<string> codes = new HashSet<string>(contact.Extension.Extensions["Code"] as IList<string> ?? new List<string>(), StringComparer.OrdinalIgnoreCase);
+          foreach (string product in selectedProducts)
+            products.Remove(product);
+          foreach (string code in selectedCodes)
+            codes.Remove(code);
+          IList<string> sortedProducts = products.OrderBy(p => p).ToList();
+          IList<string> sortedCodes = codes.OrderBy(p => p).ToList();
+          contact.Extension.Extensions["Product"] = sortedProducts;
+          contact.Extension.Extensions["Code"] = sortedCodes;
           this.Server.ContactDB.Update(contact);
-          row["Product"] = (object) string.Join($"{Global.Global.ComboCustomFieldSeparatorChar}", (IEnumerable<string>) list1);
-          row["Code"] = (object) string.Join($"{Global.Global.ComboCustomFieldSeparatorChar}", (IEnumerable<string>) list2);
+          row["Product"] = string.Join($"{Global.Global.ComboCustomFieldSeparatorChar}", sortedProducts);
+          row["Code"] = string.Join($"{Global.Global.ComboCustomFieldSeparatorChar}", sortedCodes);
         }
       }
     }
@@ -337,7 +334,7 @@ namespace PELDEBEX.Client.Reporting.Main
     /// </summary>
     private CustomReport CreateReportDB()
     {
-      return this.Server.ContactReportDB.CreateReport((IProgress<AsyncRequestProgress>) null, new CancellationToken());
+      return this.Server.ContactReportDB.CreateReport(null, new CancellationToken());
     }
   }
 }
