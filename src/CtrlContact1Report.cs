@@ -65,4 +65,4 @@ namespace PELDEBEX.Client.Reporting.Main
             });
         }
     } // end sealed class CtrlContact1Report
-} // end of folder scope
+} // end of namespace

@@ -39,7 +39,7 @@ public sealed class CtrlInvoiceReport : CtrlCustomReportingBase
     {
         return await Task.Factory.StartNew(
             () =>
-                Server.InvoiceReportDB.CreateReport((IProgress<AsyncRequestProgress>)null, default(CancellationToken))
+                Server.InvoiceReportDB.CreateReport(null, default(CancellationToken))
         ).ConfigureAwait(true);
     }
 }
