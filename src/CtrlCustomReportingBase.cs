@@ -385,7 +385,7 @@ namespace PELDEBEX.Client.Reporting.Main
 			{
 				if (value is DateTime dtVal)
 				{
-					value = dtVal <= new DateTime(1753, 1, 1) ? null : dtVal.ToShortDateString();
+					value = dtVal <= SqlDateTime.MinValue.Value ? null : dtVal.ToShortDateString();
 				}
 			}
 			else if (type == typeof(Time))
@@ -399,7 +399,7 @@ namespace PELDEBEX.Client.Reporting.Main
 			{
 				if (value is DateTime date)
 				{
-					if (date <= new DateTime(1753, 1, 1))
+					if (date <= SqlDateTime.MinValue.Value)
 					{
 						value = DBNull.Value;
 					}
@@ -469,8 +469,7 @@ namespace PELDEBEX.Client.Reporting.Main
 				foreach (var key in row.Keys)
 				{
 					columnMetaDictionary.TryGetValue(key, out var columnMeta);
-					var newValue = row[key];
-					newValue = FormatColumnValue(columnMeta, newValue);
+					var newValue = FormatColumnValue(columnMeta, row[key]);
 					// A null from the source or from formatting is stored as DBNull, the DataRow
 					// form of an empty cell.
 					newRow[key] = newValue ?? DBNull.Value;
