@@ -136,7 +136,7 @@ public sealed class CtrlMain : BaseUserControl
         m_server = ServerProvider.Server;
         InitializeComponent();
         InitializeComponentProps();
-        InitializeAttributes();
+        AttachEventHandlers();
         RegisterHandlers();
         UpdateLanguage();
     }
@@ -195,7 +195,7 @@ public sealed class CtrlMain : BaseUserControl
         ResumeLayout();
     }
 
-    private void InitializeAttributes()
+    private void AttachEventHandlers()
     {
         // The grid is filled on Load, not in the constructor, so the server reads happen once the
         // control is shown.
@@ -290,7 +290,7 @@ public sealed class CtrlMain : BaseUserControl
                 return;
             }
 
-            //Save chanegs to database
+            //Save changes to database
             try
             {
                 // Update returns the stored report, and the row takes that result instead of the
@@ -359,8 +359,8 @@ public sealed class CtrlMain : BaseUserControl
         // runs as the logged-in user.
         if (PermissionDB.AllowRunAs())
         {
-            //On click run option: UserWhoItemResultsWillAppear=the UserWhoisselectedonthereportlist, otherwisetheyare
-            //inaccessibleorifuserisnullselect the LoginUserId
+            //On run, the items searched are those of the user selected in the user list, or of the
+            //LoginUserId when no user is selected
             if (BW_ReportedForUser_Item.EditValue is UserShort userShort)
             {
                 searchRequest.SearchOptions.UserId = userShort.Id;
@@ -419,14 +419,14 @@ public sealed class CtrlMain : BaseUserControl
         // GetDataRow returns null when nothing is focused, so the null-conditional leaves selected
         // null instead of throwing.
         var selected = (PELDEBEX.ServerCluster.Reporting.Reporting)m_gridView.GetDataRow(m_gridView.FocusedRowHandle)?[Column.Object];
-        // FocusedRowHandle is int.MinValue when no row has focus. Run and Delete follow that test
-        // alone. Edit is set here and then overwritten on the next statement.
-        BW_Run_Item.Visibility = BW_Delete_Item.Visibility = BW_Edit_Item.Visibility = m_gridView.FocusedRowHandle != int.MinValue
+        // FocusedRowHandle is GridControl.InvalidRowHandle when no row has focus. Run and Delete
+        // follow that test alone. Edit is set here and then overwritten on the next statement.
+        BW_Run_Item.Visibility = BW_Delete_Item.Visibility = BW_Edit_Item.Visibility = m_gridView.FocusedRowHandle != GridControl.InvalidRowHandle
             ? BarItemVisibility.Always
             : BarItemVisibility.Never;
         // Edit also needs write access on the focused report. With no focused row, selected is
         // null, but the handle test short-circuits first.
-        BW_Edit_Item.Visibility = m_gridView.FocusedRowHandle != int.MinValue &&
+        BW_Edit_Item.Visibility = m_gridView.FocusedRowHandle != GridControl.InvalidRowHandle &&
                                   PermissionDB.IsAuthorized(selected, AccessRight.Write)
             ? BarItemVisibility.Always
             : BarItemVisibility.Never;
@@ -435,8 +435,8 @@ public sealed class CtrlMain : BaseUserControl
     private void m_gridView_DoubleClick(object sender, EventArgs e)
     {
         var gridView = (GridView)sender;
-        var local = gridView.GridControl.PointToClient(Control.MousePosition);
-        var rowInfo = gridView.CalcHitInfo(local);
+        var clientPoint = gridView.GridControl.PointToClient(Control.MousePosition);
+        var rowInfo = gridView.CalcHitInfo(clientPoint);
 
         // Double-clicks on headers or empty space are ignored. Only a data row opens Edit, which
         // acts on the focused row.
@@ -452,10 +452,10 @@ public sealed class CtrlMain : BaseUserControl
             return;
         }
 
-        gridDoubleClick(row);
+        GridDoubleClick(row);
     }
 
-    private void gridDoubleClick(DataRow row)
+    private void GridDoubleClick(DataRow row)
     {
         // Like the Edit button, a double-click edits only a report the user may write.
         if (PermissionDB.IsAuthorized((PELDEBEX.ServerCluster.Reporting.Reporting)row[Column.Object], AccessRight.Write))
@@ -530,21 +530,21 @@ public sealed class CtrlMain : BaseUserControl
         };
         m_gridView.Columns.Add(imageColumn);
 
-        var gridColumn2 = m_gridView.Columns.AddField(Column.Name);
-        gridColumn2.Width = 200;
-        gridColumn2.VisibleIndex = 1;
+        var nameColumn = m_gridView.Columns.AddField(Column.Name);
+        nameColumn.Width = 200;
+        nameColumn.VisibleIndex = 1;
         // Sorted by name ascending by default. StoreDataSettings = false keeps a restored layout
         // from resetting this order.
-        gridColumn2.SortMode = DevExpress.XtraGrid.ColumnSortMode.Value;
-        gridColumn2.SortIndex = 0;
-        gridColumn2.SortOrder = DevExpress.Data.ColumnSortOrder.Ascending;
+        nameColumn.SortMode = DevExpress.XtraGrid.ColumnSortMode.Value;
+        nameColumn.SortIndex = 0;
+        nameColumn.SortOrder = DevExpress.Data.ColumnSortOrder.Ascending;
 
-        var gridColumn3 = m_gridView.Columns.AddField(Column.CreatedOn);
-        gridColumn3.DisplayFormat.FormatType = DevExpress.Utils.FormatType.DateTime;
+        var createdOnColumn = m_gridView.Columns.AddField(Column.CreatedOn);
+        createdOnColumn.DisplayFormat.FormatType = DevExpress.Utils.FormatType.DateTime;
         // "d" is the short date pattern of the current culture.
-        gridColumn3.DisplayFormat.FormatString = "d";
-        gridColumn3.Width = 100;
-        gridColumn3.VisibleIndex = 2;
+        createdOnColumn.DisplayFormat.FormatString = "d";
+        createdOnColumn.Width = 100;
+        createdOnColumn.VisibleIndex = 2;
     }
 
     public override void RegisterHandlers()
