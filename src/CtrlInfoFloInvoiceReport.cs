@@ -57,7 +57,7 @@ namespace PELDEBEX.Client.Reporting.Main
 			this.m_grvMain.OptionsLayout.StoreDataSettings = false;
 
 			this.btnSearch.Image = ControlIconList.ImageList.Images[ControlIconList.Search];
-			this.simpleButton1.Image = ControlIconList.ImageList.Images[ControlIconList.FindEntity];
+			this.btnExport.Image = ControlIconList.ImageList.Images[ControlIconList.FindEntity];
 
 			//default data
 			DateTime currDate = DateTime.Today;
@@ -67,7 +67,7 @@ namespace PELDEBEX.Client.Reporting.Main
 			DateTime toDate = fromDate.AddMonths(1).AddDays(-1);
 
 			//
-			this.chkfilterOrderDate.Checked = false;
+			this.chkFilterOrderDate.Checked = false;
 			this.dateOrderFrom.EditValue = fromDate;
 			this.dateOrderTo.EditValue = toDate;
 
@@ -88,7 +88,7 @@ namespace PELDEBEX.Client.Reporting.Main
 			colFullName.FieldName = nameof(InfoFloInvoiceViewModel.FullName);
 			colReferrerSite.FieldName = nameof(InfoFloInvoiceViewModel.ReferrerSite);
 			colReferer.FieldName = nameof(InfoFloInvoiceViewModel.ReferrerUrl);
-			colCreatedOn2.FieldName = nameof(InfoFloInvoiceViewModel.ContactCreatedOn);
+			colContactCreatedOn.FieldName = nameof(InfoFloInvoiceViewModel.ContactCreatedOn);
 			colEmailAddress.FieldName = nameof(InfoFloInvoiceViewModel.EmailAddress);
 			colCreatedOn.FieldName = nameof(InfoFloInvoiceViewModel.Date);
 			colTax.FieldName = nameof(InfoFloInvoiceViewModel.Tax);
@@ -105,11 +105,11 @@ namespace PELDEBEX.Client.Reporting.Main
 			LanguageService.LanguageChanged += this.LanguageChanged;
 			
 			btnSearch.Click += BtnSearch_Click;
-			simpleButton1.Click += ExportBtn_Click;
+			btnExport.Click += ExportBtn_Click;
 			m_grvMain.CustomColumnDisplayText += m_grvMain_CustomColumnDisplayText;
 			m_grvMain.KeyDown += m_grvMain_KeyDown;
 			m_grvMain.DoubleClick += m_grvMain_DoubleClick;
-			m_grvMain.CustomUnboundColumnData += M_grvMain_CustomUnboundColumnData;
+			m_grvMain.CustomUnboundColumnData += m_grvMain_CustomUnboundColumnData;
 			
 			m_grvMain.CustomSummaryCalculate += new CustomSummaryEventHandler(this.m_grvMain_CustomSummaryCalculate);
 		}
@@ -123,13 +123,13 @@ namespace PELDEBEX.Client.Reporting.Main
 			cmbVendor.EditValue = vendor;
 		}
 
-		private void BindInvoiceTypeComboBox(string vendor = "All")
+		private void BindInvoiceTypeComboBox(string invoiceType = "All")
 		{
 			foreach (var item in ServerProvider.Server.InfoFloInvoiceDB.LoadInvoiceTypes())
 			{
 				this.cmbInvoiceType.Properties.Items.Add(item);
 			}
-			cmbInvoiceType.EditValue = vendor;
+			cmbInvoiceType.EditValue = invoiceType;
 		}
 
 		private void LoadHandle(object sender, EventArgs e)
@@ -137,7 +137,7 @@ namespace PELDEBEX.Client.Reporting.Main
 			string defVendor = "All";
 			string defInvoiceType = "All";
 
-			chkfilterOrderDate.Checked = false;
+			chkFilterOrderDate.Checked = false;
 			DateTime? defOrderDateFrom = (DateTime?)this.dateOrderFrom.EditValue;
 			DateTime? defOrderDateTo = (DateTime?)this.dateOrderTo.EditValue;
 
@@ -157,21 +157,21 @@ namespace PELDEBEX.Client.Reporting.Main
 					defVendor = setting.Vendor;
 					defInvoiceType = setting.InvoiceType;
 
-					var defordQ = setting.IsOrderDateChecked;
+					var isOrderDateChecked = setting.IsOrderDateChecked;
 					defOrderDateFrom = setting.OrderDateFrom;
 					defOrderDateTo = setting.OrderDateTo;
 
-					var defCreatedOn = setting.IsCreatedOnChecked;
+					var isCreatedOnChecked = setting.IsCreatedOnChecked;
 					defCreatedOnFrom = setting.CreatedOnFrom;
 					defCreatedOnTo = setting.CreatedOnTo;
 
 					isShowInvoice = setting.IsShowInvoiceChecked;
 
-					this.chkfilterOrderDate.Checked = defordQ;
+					this.chkFilterOrderDate.Checked = isOrderDateChecked;
 					this.dateOrderFrom.EditValue = defOrderDateFrom;
 					this.dateOrderTo.EditValue = defOrderDateTo;
 
-					this.chkFilterCreatedOnDate.Checked = defCreatedOn;
+					this.chkFilterCreatedOnDate.Checked = isCreatedOnChecked;
 					this.dateCreatedOnFrom.EditValue = defCreatedOnFrom;
 					this.dateCreatedOnTo.EditValue = defCreatedOnTo;
 
@@ -189,7 +189,7 @@ namespace PELDEBEX.Client.Reporting.Main
 
 			// Dates in the editors are only sent to the server when their filter box is ticked.
 			// Null dates mean no date restriction for that field.
-			if (!this.chkfilterOrderDate.Checked)
+			if (!this.chkFilterOrderDate.Checked)
 			{
 				defOrderDateFrom = null;
 				defOrderDateTo = null;
@@ -242,7 +242,7 @@ namespace PELDEBEX.Client.Reporting.Main
 			// Contact dates earlier than 1900-01-01 are shown as blank so that placeholder dates
 			// do not appear. Other dates are converted to local time and shown in the short
 			// general format, for example "3/4/2024 2:05 PM".
-			if (e.Column == colCreatedOn2)
+			if (e.Column == colContactCreatedOn)
             {
 				DateTime date = (DateTime)e.Value;
 				DateTime minDate = new DateTime(1900, 1, 1);
@@ -295,7 +295,7 @@ namespace PELDEBEX.Client.Reporting.Main
 			DateTime? orderDateTo = null;
 			// If the box is ticked but a date is missing, the user is warned. The search still
 			// runs, without that date filter.
-			if (this.chkfilterOrderDate.Checked)
+			if (this.chkFilterOrderDate.Checked)
 			{
 				if (this.dateOrderFrom.EditValue == null || this.dateOrderTo.EditValue == null)
 				{
@@ -336,7 +336,7 @@ namespace PELDEBEX.Client.Reporting.Main
 				 Vendor = vendor,
 				 InvoiceType = invoiceType,
 				 //
-				 IsOrderDateChecked =  this.chkfilterOrderDate.Checked,
+				 IsOrderDateChecked =  this.chkFilterOrderDate.Checked,
 				 OrderDateFrom = (DateTime?)this.dateOrderFrom.EditValue,
 				 OrderDateTo =(DateTime?)this.dateOrderTo.EditValue,
 
@@ -361,7 +361,7 @@ namespace PELDEBEX.Client.Reporting.Main
 			EditRecord();
 		}
 
-		private void M_grvMain_CustomUnboundColumnData(object sender, CustomColumnDataEventArgs e)
+		private void m_grvMain_CustomUnboundColumnData(object sender, CustomColumnDataEventArgs e)
 		{
 			var view = sender as DevExpress.XtraGrid.Views.Grid.GridView;
 			if (e.Column.FieldName == "Number" && e.IsGetData && view != null)
@@ -488,7 +488,7 @@ namespace PELDEBEX.Client.Reporting.Main
 				this.colOrderDate.VisibleIndex = 1;
 				this.colVendor.VisibleIndex = 2;
 				this.colFullName.VisibleIndex = 3;
-				this.colCreatedOn2.VisibleIndex = 4;
+				this.colContactCreatedOn.VisibleIndex = 4;
 				this.colEmailAddress.VisibleIndex = 5;
 				this.colInvoiceNumber.VisibleIndex = 6;
 				this.colInvoiceType.VisibleIndex = 7;
@@ -512,13 +512,12 @@ namespace PELDEBEX.Client.Reporting.Main
 			// Every selected row is edited in turn, each in its own dialog. A row that cannot be
 			// resolved stops the loop.
 			List<InfoFloInvoiceViewModel> selectedrows = this.m_grvMain.GetSelectedRows().Select(this.GetInfoFloRow).ToList();
-			foreach (var item in selectedrows)
+			foreach (var row in selectedrows)
 			{
-				if (item == null)
+				if (row == null)
 				{
 					return;
 				}
-				InfoFloInvoiceViewModel row = item;
 				//
 				var frm = new FrmInfoFloInvoice
 				{

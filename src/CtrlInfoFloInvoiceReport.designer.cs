@@ -28,7 +28,7 @@ namespace PELDEBEX.Client.Reporting.Main
 		private Label label2;
 		private DevExpress.XtraEditors.SimpleButton btnSearch;
 		private DevExpress.XtraGrid.Columns.GridColumn colReferrerSite;
-		private DevExpress.XtraEditors.SimpleButton simpleButton1;
+		private DevExpress.XtraEditors.SimpleButton btnExport;
 		private Label label3;
 		private DevExpress.XtraEditors.ComboBoxEdit cmbInvoiceType;
 		private BindingSource infoFloInvoiceViewModelBindingSource;
@@ -36,12 +36,12 @@ namespace PELDEBEX.Client.Reporting.Main
 		private DevExpress.XtraEditors.DateEdit dateCreatedOnTo;
 		private DevExpress.XtraEditors.DateEdit dateCreatedOnFrom;
 		private Label label4;
-		private DevExpress.XtraEditors.CheckEdit chkfilterOrderDate;
+		private DevExpress.XtraEditors.CheckEdit chkFilterOrderDate;
 		private DevExpress.XtraEditors.CheckEdit chkFilterCreatedOnDate;
 		private GridColumn colVendor;
 		private DevExpress.XtraEditors.CheckEdit chkShowInvoice;
 		private GridColumn colOrderDate;
-		private GridColumn colCreatedOn2;
+		private GridColumn colContactCreatedOn;
 		private GridColumn colCurrency;
 
 		#region Component Designer generated code
@@ -59,7 +59,7 @@ namespace PELDEBEX.Client.Reporting.Main
             this.colOrderDate = new DevExpress.XtraGrid.Columns.GridColumn();
             this.colVendor = new DevExpress.XtraGrid.Columns.GridColumn();
             this.colFullName = new DevExpress.XtraGrid.Columns.GridColumn();
-            this.colCreatedOn2 = new DevExpress.XtraGrid.Columns.GridColumn();
+            this.colContactCreatedOn = new DevExpress.XtraGrid.Columns.GridColumn();
             this.colEmailAddress = new DevExpress.XtraGrid.Columns.GridColumn();
             this.colInvoiceNumber = new DevExpress.XtraGrid.Columns.GridColumn();
             this.colInvoiceType = new DevExpress.XtraGrid.Columns.GridColumn();
@@ -76,7 +76,7 @@ namespace PELDEBEX.Client.Reporting.Main
             this.label2 = new System.Windows.Forms.Label();
             this.cmbVendor = new DevExpress.XtraEditors.ComboBoxEdit();
             this.btnSearch = new DevExpress.XtraEditors.SimpleButton();
-            this.simpleButton1 = new DevExpress.XtraEditors.SimpleButton();
+            this.btnExport = new DevExpress.XtraEditors.SimpleButton();
             this.label3 = new System.Windows.Forms.Label();
             this.cmbInvoiceType = new DevExpress.XtraEditors.ComboBoxEdit();
             this.infoFloInvoiceViewModelBindingSource = new System.Windows.Forms.BindingSource(this.components);
@@ -84,7 +84,7 @@ namespace PELDEBEX.Client.Reporting.Main
             this.label4 = new System.Windows.Forms.Label();
             this.dateCreatedOnTo = new DevExpress.XtraEditors.DateEdit();
             this.chkFilterCreatedOnDate = new DevExpress.XtraEditors.CheckEdit();
-            this.chkfilterOrderDate = new DevExpress.XtraEditors.CheckEdit();
+            this.chkFilterOrderDate = new DevExpress.XtraEditors.CheckEdit();
             this.chkShowInvoice = new DevExpress.XtraEditors.CheckEdit();
             ((System.ComponentModel.ISupportInitialize)(this.m_grdMain)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.m_grvMain)).BeginInit();
@@ -100,7 +100,7 @@ namespace PELDEBEX.Client.Reporting.Main
             ((System.ComponentModel.ISupportInitialize)(this.dateCreatedOnTo.Properties.CalendarTimeProperties)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.dateCreatedOnTo.Properties)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.chkFilterCreatedOnDate.Properties)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.chkfilterOrderDate.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.chkFilterOrderDate.Properties)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.chkShowInvoice.Properties)).BeginInit();
             this.SuspendLayout();
             // 
@@ -128,7 +128,7 @@ namespace PELDEBEX.Client.Reporting.Main
             this.colOrderDate,
             this.colVendor,
             this.colFullName,
-            this.colCreatedOn2,
+            this.colContactCreatedOn,
             this.colEmailAddress,
             this.colInvoiceNumber,
             this.colInvoiceType,
@@ -193,15 +193,15 @@ namespace PELDEBEX.Client.Reporting.Main
             this.colFullName.VisibleIndex = 3;
             this.colFullName.Width = 200;
             // 
-            // colCreatedOn2
+            // colContactCreatedOn
             // 
-            this.colCreatedOn2.Caption = "IF_Created On";
-            this.colCreatedOn2.MinWidth = 115;
-            this.colCreatedOn2.Name = "colCreatedOn2";
-            this.colCreatedOn2.OptionsColumn.FixedWidth = true;
-            this.colCreatedOn2.Visible = true;
-            this.colCreatedOn2.VisibleIndex = 4;
-            this.colCreatedOn2.Width = 115;
+            this.colContactCreatedOn.Caption = "IF_Created On";
+            this.colContactCreatedOn.MinWidth = 115;
+            this.colContactCreatedOn.Name = "colContactCreatedOn";
+            this.colContactCreatedOn.OptionsColumn.FixedWidth = true;
+            this.colContactCreatedOn.Visible = true;
+            this.colContactCreatedOn.VisibleIndex = 4;
+            this.colContactCreatedOn.Width = 115;
             // 
             // colEmailAddress
             // 
@@ -368,13 +368,13 @@ namespace PELDEBEX.Client.Reporting.Main
             this.btnSearch.TabIndex = 18;
             this.btnSearch.Text = "Search";
             // 
-            // simpleButton1
+            // btnExport
             // 
-            this.simpleButton1.Location = new System.Drawing.Point(1202, 3);
-            this.simpleButton1.Name = "simpleButton1";
-            this.simpleButton1.Size = new System.Drawing.Size(80, 23);
-            this.simpleButton1.TabIndex = 19;
-            this.simpleButton1.Text = "Export";
+            this.btnExport.Location = new System.Drawing.Point(1202, 3);
+            this.btnExport.Name = "btnExport";
+            this.btnExport.Size = new System.Drawing.Size(80, 23);
+            this.btnExport.TabIndex = 19;
+            this.btnExport.Text = "Export";
             // 
             // label3
             // 
@@ -438,13 +438,13 @@ namespace PELDEBEX.Client.Reporting.Main
             this.chkFilterCreatedOnDate.Size = new System.Drawing.Size(81, 20);
             this.chkFilterCreatedOnDate.TabIndex = 26;
             // 
-            // chkfilterOrderDate
+            // chkFilterOrderDate
             // 
-            this.chkfilterOrderDate.Location = new System.Drawing.Point(12, 6);
-            this.chkfilterOrderDate.Name = "chkfilterOrderDate";
-            this.chkfilterOrderDate.Properties.Caption = "Sales Date";
-            this.chkfilterOrderDate.Size = new System.Drawing.Size(81, 20);
-            this.chkfilterOrderDate.TabIndex = 26;
+            this.chkFilterOrderDate.Location = new System.Drawing.Point(12, 6);
+            this.chkFilterOrderDate.Name = "chkFilterOrderDate";
+            this.chkFilterOrderDate.Properties.Caption = "Sales Date";
+            this.chkFilterOrderDate.Size = new System.Drawing.Size(81, 20);
+            this.chkFilterOrderDate.TabIndex = 26;
             // 
             // chkShowInvoice
             // 
@@ -462,13 +462,13 @@ namespace PELDEBEX.Client.Reporting.Main
             this.Controls.Add(this.dateOrderTo);
             this.Controls.Add(this.dateOrderFrom);
             this.Controls.Add(this.dateCreatedOnFrom);
-            this.Controls.Add(this.chkfilterOrderDate);
+            this.Controls.Add(this.chkFilterOrderDate);
             this.Controls.Add(this.chkShowInvoice);
             this.Controls.Add(this.chkFilterCreatedOnDate);
             this.Controls.Add(this.dateCreatedOnTo);
             this.Controls.Add(this.label4);
             this.Controls.Add(this.label3);
-            this.Controls.Add(this.simpleButton1);
+            this.Controls.Add(this.btnExport);
             this.Controls.Add(this.btnSearch);
             this.Controls.Add(this.cmbVendor);
             this.Controls.Add(this.label2);
@@ -490,7 +490,7 @@ namespace PELDEBEX.Client.Reporting.Main
             ((System.ComponentModel.ISupportInitialize)(this.dateCreatedOnTo.Properties.CalendarTimeProperties)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.dateCreatedOnTo.Properties)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.chkFilterCreatedOnDate.Properties)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.chkfilterOrderDate.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.chkFilterOrderDate.Properties)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.chkShowInvoice.Properties)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();

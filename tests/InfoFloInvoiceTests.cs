@@ -81,7 +81,7 @@ namespace Reporting.Tests
 		{
 			OpenInvoices();
 			Ctl<ComboBoxEdit>("cmbVendor").EditValue = "Partner Portal";
-			Ctl<CheckEdit>("chkfilterOrderDate").Checked = true;
+			Ctl<CheckEdit>("chkFilterOrderDate").Checked = true;
 			Ctl<DateEdit>("dateOrderFrom").EditValue = new DateTime(2024, 3, 1);
 			Ctl<DateEdit>("dateOrderTo").EditValue = new DateTime(2024, 3, 20);
 			Search();
@@ -119,9 +119,9 @@ namespace Reporting.Tests
 			Assert.Equal(rows.Select(r => string.Format("{0:N2} {1}", r.Total, r.Currency)), Enumerable.Range(0, View.RowCount).Select(h => View.GetRowCellDisplayText(h, Col("colTotal"))));
 			Assert.Equal(rows.Select(r => string.Format("{0:N2} {1}", r.Tax, r.Currency)), Enumerable.Range(0, View.RowCount).Select(h => View.GetRowCellDisplayText(h, Col("colTax"))));
 			var legacy = rows.FindIndex(r => r.InvoiceNumber == "PP-2002");
-			Assert.Equal("", View.GetRowCellDisplayText(legacy, Col("colCreatedOn2")));
+			Assert.Equal("", View.GetRowCellDisplayText(legacy, Col("colContactCreatedOn")));
 			var alice = rows.FindIndex(r => r.InvoiceNumber == "WS-1001");
-			Assert.Equal(rows[alice].ContactCreatedOn.Value.ToLocalTime().ToString("g"), View.GetRowCellDisplayText(alice, Col("colCreatedOn2")));
+			Assert.Equal(rows[alice].ContactCreatedOn.Value.ToLocalTime().ToString("g"), View.GetRowCellDisplayText(alice, Col("colContactCreatedOn")));
 
 			decimal Sum(string currency, Func<InfoFloInvoiceViewModel, decimal> amount) => rows.Where(r => r.Currency == currency).Sum(amount);
 			Assert.Equal($"{Sum("SGD", r => r.Total)}SGD / {Sum("USD", r => r.Total)}USD", View.GetFooterText(Col("colTotal")));
@@ -254,14 +254,14 @@ namespace Reporting.Tests
 			OpenInvoices();
 			Actions.ClearPerformed();
 			View.FocusedRowHandle = Rows.FindIndex(r => r.InvoiceNumber == "WS-1001");
-			Ctl<SimpleButton>("simpleButton1").PerformClick();
+			Ctl<SimpleButton>("btnExport").PerformClick();
 			Assert.Equal(new[] { "ShowNavBarItem", "SelectItems" }, Actions.Performed.Select(a => a.Action));
 			var selected = (SelectItemsArgs)Actions.Performed[1].Args;
 			Assert.Equal(Alice, selected.Items.Single().Id);
 
 			Actions.ClearPerformed();
 			View.FocusedRowHandle = Rows.FindIndex(r => r.InvoiceNumber == "PP-2001");
-			Ctl<SimpleButton>("simpleButton1").PerformClick();
+			Ctl<SimpleButton>("btnExport").PerformClick();
 			Assert.Empty(Actions.Performed);
 			Assert.Equal(new[] { "ENTITY_NOTEXIST" }, Messages);
 		}
