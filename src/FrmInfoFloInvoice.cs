@@ -28,7 +28,7 @@ namespace PELDEBEX.Client.Reporting.Main
     public class FrmInfoFloInvoice : XtraForm
     {
         private readonly ILogger log = AppLogger.CreateLogger(System.Reflection.MethodBase.GetCurrentMethod()?.DeclaringType);
-        private bool isPresistenceAvailable;
+        private bool isDirty;
 
         private InfoFloInvoiceViewModel _infoFloInvoiceViewModel;
 
@@ -77,7 +77,7 @@ namespace PELDEBEX.Client.Reporting.Main
                 // place.
                 if (value == null) return;
                 _infoFloInvoiceViewModel = value;
-                _infoFloInvoiceViewModel.PropertyChanged += OnmodelPropertyChanged;
+                _infoFloInvoiceViewModel.PropertyChanged += OnModelPropertyChanged;
                 bindingSourceInfoFloInvoice.DataSource = _infoFloInvoiceViewModel;
             }
         }
@@ -155,16 +155,16 @@ namespace PELDEBEX.Client.Reporting.Main
             LoadInvoiceTypes(InfoFloInvoiceViewModel.InvoiceType);
         }
 
-        private void OnmodelPropertyChanged(object sender, PropertyChangedEventArgs e)
+        private void OnModelPropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             // Any property change marks the form dirty, including the fields the contact search
             // fills in, so linking a contact also counts as an edit.
-            isPresistenceAvailable = true;
+            isDirty = true;
         }
 
         private void OnOkClick(object sender, EventArgs e)
         {
-            if (!isPresistenceAvailable)
+            if (!isDirty)
             {
                 Close();
                 return;
@@ -176,7 +176,7 @@ namespace PELDEBEX.Client.Reporting.Main
             {
                 // Cleared before Close so OnClosing sees no pending edits and does not ask to save
                 // again.
-                isPresistenceAvailable = false;
+                isDirty = false;
                 DialogResult = DialogResult.OK;
                 Close();
             }
@@ -192,7 +192,7 @@ namespace PELDEBEX.Client.Reporting.Main
                 // Keeps the server's copy so the next save sends the Timestamp and Version the
                 // server just returned, not the stale ones. The form stops listening to the
                 // caller's model it replaces.
-                _infoFloInvoiceViewModel.PropertyChanged -= OnmodelPropertyChanged;
+                _infoFloInvoiceViewModel.PropertyChanged -= OnModelPropertyChanged;
                 _infoFloInvoiceViewModel = serverInfoFloInvoice.ToInfoFloInvoiceViewModel();
                 return true;
             }
@@ -217,7 +217,7 @@ namespace PELDEBEX.Client.Reporting.Main
 
         private void OnClosing(object sender, CancelEventArgs e)
         {
-            if (isPresistenceAvailable)
+            if (isDirty)
             {
                 var confirmationMessage = LanguageService.GetString("Would you like to save changes before closing?");
                 var title = LanguageService.GetString("Confirm Close");
@@ -240,13 +240,13 @@ namespace PELDEBEX.Client.Reporting.Main
                 if (!e.Cancel)
                 {
                     Config.Layout.InstanceOf().SaveLayout(Text, Name, this);
-                    _infoFloInvoiceViewModel.PropertyChanged -= OnmodelPropertyChanged;
+                    _infoFloInvoiceViewModel.PropertyChanged -= OnModelPropertyChanged;
                 }
             }
             else
             {
                 Config.Layout.InstanceOf().SaveLayout(Text, Name, this);
-                _infoFloInvoiceViewModel.PropertyChanged -= OnmodelPropertyChanged;
+                _infoFloInvoiceViewModel.PropertyChanged -= OnModelPropertyChanged;
             }
         }
 
@@ -289,11 +289,11 @@ namespace PELDEBEX.Client.Reporting.Main
 
             // Only Contact entries are used; when several are returned, the last differing one
             // wins.
-            foreach (var d in contactData.Value)
+            foreach (var entityItem in contactData.Value)
             {
-                if (d.EntityType == EntityType.Contact)
+                if (entityItem.EntityType == EntityType.Contact)
                 {
-                    var newContactId = d.Id;
+                    var newContactId = entityItem.Id;
                     // Picking the contact already linked leaves the fields untouched, so no change
                     // is raised and the form stays clean.
                     if (InfoFloInvoiceViewModel.ContactId != newContactId)
@@ -304,8 +304,8 @@ namespace PELDEBEX.Client.Reporting.Main
                         InfoFloInvoiceViewModel.ContactCreatedOn = contact.Contact.CreatedOn;
                         // A null extension value leaves the referrer field empty rather than
                         // showing text.
-                        InfoFloInvoiceViewModel.ReferrerUrl = (contact.Extension.Extensions)["RegistrationSource"]?.ToString();
-                        InfoFloInvoiceViewModel.ReferrerSite = (contact.Extension.Extensions)["ReferrerSite"]?.ToString();
+                        InfoFloInvoiceViewModel.ReferrerUrl = contact.Extension.Extensions["RegistrationSource"]?.ToString();
+                        InfoFloInvoiceViewModel.ReferrerSite = contact.Extension.Extensions["ReferrerSite"]?.ToString();
                         // ContactId is set last, after the displayed contact details have been
                         // copied.
                         InfoFloInvoiceViewModel.ContactId = newContactId;
@@ -320,7 +320,7 @@ namespace PELDEBEX.Client.Reporting.Main
         /// </summary>
         private ServerInfoFloInvoice ToServerInfoFloInvoice(InfoFloInvoiceViewModel vm)
         {
-            ServerInfoFloInvoice result = new ServerInfoFloInvoice
+            return new ServerInfoFloInvoice
             {
                 Id = _infoFloInvoiceViewModel.Id,
                 Contact = new InfoFloInvoiceContact
@@ -345,8 +345,6 @@ namespace PELDEBEX.Client.Reporting.Main
                 Timestamp = _infoFloInvoiceViewModel.Timestamp,
                 Version = _infoFloInvoiceViewModel.Version
             };
-
-            return result;
         }
 
         protected override void Dispose(bool disposing)
