@@ -110,8 +110,8 @@ namespace PELDEBEX.Client.Reporting.Main
                 {
                     // Table rows are cleared before the controls are detached so the previous
                     // bind's rows are released too.
-                    if (control is XRTable)
-                        ((XRTable)control).Rows.Clear();
+                    if (control is XRTable table)
+                        table.Rows.Clear();
                 }
                 band.Controls.Clear();
                 Bands.Remove(band);
@@ -157,8 +157,7 @@ namespace PELDEBEX.Client.Reporting.Main
             {
                 string headerText = Entity.GetAttributeName(searchResult.Type, fieldName);
                 if (headerText == null) continue;
-                XRTableCell cell = new XRTableCell { Text = headerText };
-                XRTableCell headerCell = cell;
+                XRTableCell headerCell = new XRTableCell { Text = headerText };
                 // Fields without a layout width keep the default cell width and are left out of
                 // the proportional sizing.
                 if (columnWidths.ContainsKey(fieldName)) headerCell.WidthF = columnWidths[fieldName];
@@ -177,12 +176,11 @@ namespace PELDEBEX.Client.Reporting.Main
                 // the heavier closing border. If the last result turns out blank and is dropped,
                 // the table ends on a thinner bottom line.
                 bool isLastRow = result == searchResult.Results[searchResult.Results.Count - 1];
-                bool notempty = false;
+                bool notEmpty = false;
                 
                 foreach (string fieldName in activeFields)
                 {
-                    string fieldName2 = fieldName;
-                    ResultField field = result.Fields.FirstOrDefault(m => m.Name == fieldName2);
+                    ResultField field = result.Fields.FirstOrDefault(m => m.Name == fieldName);
 
                     XRTableCell bodyCell = CreateCell(searchResult.Type, field);
                     if (columnWidths.ContainsKey(fieldName))
@@ -197,11 +195,10 @@ namespace PELDEBEX.Client.Reporting.Main
                     if (StringUtils.EqualsInvariant(fieldName, Localization.Translate(10528)) || StringUtils.EqualsInvariant(fieldName, Localization.Translate(10550)) || StringUtils.EqualsInvariant(fieldName, Localization.Translate(10568)))
                     {
                         DateTime datetime;
-                        SqlDateTime sqlmin = SqlDateTime.MinValue;
                         // The check parses the already formatted text, so it only works when that
                         // format parses back under the current culture. If the parse fails, the
                         // text stays as it is.
-                        if (DateTime.TryParse(bodyCell.Text, out datetime) && datetime <= sqlmin.Value)
+                        if (DateTime.TryParse(bodyCell.Text, out datetime) && datetime <= SqlDateTime.MinValue.Value)
                         {
                             bodyCell.Text = "";
                         }
@@ -209,13 +206,13 @@ namespace PELDEBEX.Client.Reporting.Main
 
                     if (!string.IsNullOrWhiteSpace(bodyCell.Text))
                     {
-                        notempty = true;
+                        notEmpty = true;
                     }
                 }
                 
                 // A row is added only if at least one cell has visible text after the date
                 // blanking. Dropped rows do not lower the count shown in the header label.
-                if (notempty)
+                if (notEmpty)
                 {
                     table.Rows.Add(bodyRow);
                 }
@@ -242,7 +239,7 @@ namespace PELDEBEX.Client.Reporting.Main
             // and 100 on a 600-wide table give a ratio of 1.5, so columns of 150, 300 and 150. If
             // no listed field has a layout width, the total is zero and the ratio is unbounded,
             // but then no column is ever assigned from it.
-            float ratio = actualWidth / totalFieldWidths; // NOLINT
+            float ratio = actualWidth / totalFieldWidths;
 
             float totalWidth = 0;
             var columnWidths = new Dictionary<string, float>();
@@ -291,7 +288,7 @@ namespace PELDEBEX.Client.Reporting.Main
                     break;
                 case FieldType.UtcDateTime:
                     cell.Text =
-                        UtcDateTimeFormat.Instance.Format(null, field.Value, null); // NOLINT
+                        UtcDateTimeFormat.Instance.Format(null, field.Value, null);
                     break;
                 case FieldType.Int32:
                     cell.Text = ((int)field.Value).ToString(Localization.Translate(10600));
@@ -305,83 +302,83 @@ namespace PELDEBEX.Client.Reporting.Main
                     cell.Text = Convert.ToDouble(field.Value).ToString(Localization.Translate(10608));
                     break;
                 case FieldType.Size:
-                    cell.Text = SizeFormat.Instance.Format(null, field.Value, null); // NOLINT
+                    cell.Text = SizeFormat.Instance.Format(null, field.Value, null);
                     // Sizes and durations are right-aligned so their digits line up down the
                     // column.
                     cell.TextAlignment = TextAlignment.TopRight;
                     break;
                 case FieldType.Duration:
-                    cell.Text = DurationFormat.Instance.Format(null, field.Value, null); // NOLINT
+                    cell.Text = DurationFormat.Instance.Format(null, field.Value, null);
                     cell.TextAlignment = TextAlignment.TopRight;
                     break;
                 case FieldType.ProjectPriority:
                     cell.Text =
-                        ProjectPriorityFormat.Instance.Format(null, field.Value, null); // NOLINT
+                        ProjectPriorityFormat.Instance.Format(null, field.Value, null);
                     break;
                 case FieldType.ProjectStatus:
                     cell.Text =
-                        ProjectStatusFormat.Instance.Format(null, field.Value, null); // NOLINT
+                        ProjectStatusFormat.Instance.Format(null, field.Value, null);
                     break;
                 case FieldType.ProjectType:
                     cell.Text =
-                        ProjectTypeFormat.Instance.Format(null, field.Value, null); // NOLINT
+                        ProjectTypeFormat.Instance.Format(null, field.Value, null);
                     break;
                 case FieldType.OpportunityStage:
-                    cell.Text = OpportunityStageFormat.Instance.Format(null, field.Value, null); // NOLINT
+                    cell.Text = OpportunityStageFormat.Instance.Format(null, field.Value, null);
                     break;
                 case FieldType.OpportunityType:
-                    cell.Text = OpportunityTypeFormat.Instance.Format(null, field.Value, null); // NOLINT
+                    cell.Text = OpportunityTypeFormat.Instance.Format(null, field.Value, null);
                     break;
                 case FieldType.OpportunityCurrency:
                     cell.Text =
-                        OpportunityCurrencyFormat.Instance.Format(null, field.Value, null); // NOLINT
+                        OpportunityCurrencyFormat.Instance.Format(null, field.Value, null);
                     break;
                 case FieldType.OpportunityAssignee:
-                    cell.Text = UserFormat.Instance.Format(null, field.Value, null); // NOLINT
+                    cell.Text = UserFormat.Instance.Format(null, field.Value, null);
                     break;
                 case FieldType.PhoneStage:
-                    cell.Text = PhoneStageFormat.Instance.Format(null, field.Value, null); // NOLINT
+                    cell.Text = PhoneStageFormat.Instance.Format(null, field.Value, null);
                     break;
                 case FieldType.TaskPriority:
-                    cell.Text = TaskPriorityFormat.Instance.Format(null, field.Value, null); // NOLINT
+                    cell.Text = TaskPriorityFormat.Instance.Format(null, field.Value, null);
                     break;
                 case FieldType.TaskStatus:
-                    cell.Text = TaskStatusFormat.Instance.Format(null, field.Value, null); // NOLINT
+                    cell.Text = TaskStatusFormat.Instance.Format(null, field.Value, null);
                     break;
                 case FieldType.TaskType:
-                    cell.Text = TaskTypeFormat.Instance.Format(null, field.Value, null); // NOLINT
+                    cell.Text = TaskTypeFormat.Instance.Format(null, field.Value, null);
                     break;
                 case FieldType.TaskAssignedTo:
-                    cell.Text = UserFormat.Instance.Format(null, field.Value, null); // NOLINT
+                    cell.Text = UserFormat.Instance.Format(null, field.Value, null);
                     break;
                 case FieldType.ProjectSpecialist:
-                    cell.Text = UserFormat.Instance.Format(null, field.Value, null); // NOLINT
+                    cell.Text = UserFormat.Instance.Format(null, field.Value, null);
                     break;
                 case FieldType.NoteType:
-                    cell.Text = NoteTypeFormat.Instance.Format(null, field.Value, null); // NOLINT
+                    cell.Text = NoteTypeFormat.Instance.Format(null, field.Value, null);
                     break;
                 case FieldType.InvoiceStatus:
                     cell.Text =
-                        InvoiceStatusFormat.Instance.Format(null, field.Value, null); // NOLINT
+                        InvoiceStatusFormat.Instance.Format(null, field.Value, null);
                     break;
                 case FieldType.WaybillStatus:
                     cell.Text =
-                        WaybillStatusFormat.Instance.Format(null, field.Value, null); // NOLINT
+                        WaybillStatusFormat.Instance.Format(null, field.Value, null);
                     break;
                 case FieldType.WaybillServiceType:
                     cell.Text =
-                        WaybillServiceTypeFormat.Instance.Format(null, field.Value, null); // NOLINT
+                        WaybillServiceTypeFormat.Instance.Format(null, field.Value, null);
                     break;
                 case FieldType.WaybillPackageType:
                     cell.Text =
-                        WaybillPackageTypeFormat.Instance.Format(null, field.Value, null); // NOLINT
+                        WaybillPackageTypeFormat.Instance.Format(null, field.Value, null);
                     break;
                 case FieldType.InvoiceCurrency:
                     cell.Text =
-                        InvoiceCurrencyFormat.Instance.Format(null, field.Value, null); // NOLINT
+                        InvoiceCurrencyFormat.Instance.Format(null, field.Value, null);
                     break;
                 case FieldType.Calendar:
-                    cell.Text = CalendarCategoryFormat.Instance.Format(null, field.Value, null); // NOLINT
+                    cell.Text = CalendarCategoryFormat.Instance.Format(null, field.Value, null);
                     break;
                 // For these listed types an enum value shows its description and any other value
                 // its ToString, as all other unmapped types do.
