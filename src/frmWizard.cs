@@ -177,13 +177,13 @@ namespace PELDEBEX.Client.Reporting.Main
             txtName.Text = Report.Name;
             txtDescription.Text = Report.Description;
 
-            AdvancedSearchConditionArgs args = new AdvancedSearchConditionArgs(Report.Conditions);
-            advSearchWizard.PerformAction(ModuleAction.Edit, this, args);
+            AdvancedSearchConditionArgs conditionArgs = new AdvancedSearchConditionArgs(Report.Conditions);
+            advSearchWizard.PerformAction(ModuleAction.Edit, this, conditionArgs);
 
             // Passes the report's own Options and FieldWidths objects, so the module starts from
             // the report's current settings.
-            SearchOptionsArgs args2 = new SearchOptionsArgs(Report.Options, Report.Layout.FieldWidths, true);
-            searchOptionsWizard.PerformAction(ModuleAction.New, this, args2);
+            SearchOptionsArgs optionsArgs = new SearchOptionsArgs(Report.Options, Report.Layout.FieldWidths, true);
+            searchOptionsWizard.PerformAction(ModuleAction.New, this, optionsArgs);
         }
 
         private void SearchOptionsWizardPage_PageValidating(object sender, WizardPageValidatingEventArgs e)
@@ -208,14 +208,14 @@ namespace PELDEBEX.Client.Reporting.Main
             }
 
             // PrevPage is the page being left. Validation has already stored its results in Tag
-            // for WizardPageBack to read.
-            WizardPageBack(e.PrevPage);
+            // for WizardPageLeave to read.
+            WizardPageLeave(e.PrevPage);
         }
 
         private void Wizard_SelectedPageChanged(object sender, WizardPageChangedEventArgs e)
         {
             BackupPageSelection(e);
-            WizardPageBecome(e.Page);
+            WizardPageEnter(e.Page);
         }
 
         private void BasicInfoWizardPage_PageValidating(object sender, WizardPageValidatingEventArgs e)
@@ -228,7 +228,7 @@ namespace PELDEBEX.Client.Reporting.Main
             ValidatePage(advSearchWizardPage, e);
         }
 
-        private void WizardPageBecome(BaseWizardPage page)
+        private void WizardPageEnter(BaseWizardPage page)
         {
             if (page == basicInfoWizardPage)
             {
@@ -301,19 +301,19 @@ namespace PELDEBEX.Client.Reporting.Main
                 }
 
                 // The conditions are stored even when the page is invalid, but the wizard does not
-                // leave the page in that case, so WizardPageBack does not read them.
+                // leave the page in that case, so WizardPageLeave does not read them.
                 advSearchWizardPage.Tag = advSearchArgs.Conditions;
             }
             else if (page == searchOptionsWizardPage)
             {
                 SearchOptionsArgs searchOptionsArgs = (SearchOptionsArgs)searchOptionsWizard.PerformAction(ModuleAction.Get, this, null);
-                // The module's snapshot is stored now so that WizardPageBack can apply it as the
+                // The module's snapshot is stored now so that WizardPageLeave can apply it as the
                 // page is left.
                 searchOptionsWizardPage.Tag = searchOptionsArgs;
             }
         }
 
-        private void WizardPageBack(BaseWizardPage page)
+        private void WizardPageLeave(BaseWizardPage page)
         {
             if (page == basicInfoWizardPage)
             {
@@ -349,7 +349,7 @@ namespace PELDEBEX.Client.Reporting.Main
                     type |= condition.Type;
                 }
 
-                List<ResultType> notContains = new List<ResultType>();
+                List<ResultType> unusedTypes = new List<ResultType>();
                 // Every enum value whose bits do not overlap the used types is dropped. For
                 // example, if only flag 1 is used, flag 2 is removed, but a composite value
                 // containing bit 1 is kept.
@@ -357,11 +357,11 @@ namespace PELDEBEX.Client.Reporting.Main
                 {
                     if ((type & resultType) == 0)
                     {
-                        notContains.Add(resultType);
+                        unusedTypes.Add(resultType);
                     }
                 }
 
-                foreach (ResultType resultType in notContains)
+                foreach (ResultType resultType in unusedTypes)
                 {
                     // A removed result kind stays removed for this report even if the user goes
                     // back and adds a condition of that kind.
