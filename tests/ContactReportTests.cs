@@ -16,7 +16,7 @@ using Xunit;
 
 namespace Reporting.Tests
 {
-	/// <summary>R1: the contact report, opened as the start opens it.</summary>
+	/// <summary>The contact report, opened as the start opens it.</summary>
 	public class ContactReportTests : UiTest
 	{
 		private GridView OpenLoaded(string key, out CustomReport report)

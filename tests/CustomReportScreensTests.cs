@@ -17,7 +17,7 @@ using Xunit;
 
 namespace Reporting.Tests
 {
-	/// <summary>R2 to R10 and L1: the custom report screens.</summary>
+	/// <summary>The custom report screens, their refresh and export, and the language change.</summary>
 	public class CustomReportScreensTests : UiTest
 	{
 		private GridView View => Get<GridView>(Module, "m_gridView");

@@ -19,7 +19,7 @@ using Xunit;
 
 namespace Reporting.Tests
 {
-	/// <summary>I1 to I6: the InfoFlo invoice screen and its edit dialog.</summary>
+	/// <summary>The InfoFlo invoice screen and its edit dialog.</summary>
 	public class InfoFloInvoiceTests : UiTest
 	{
 		private static readonly Guid Alice = new Guid("aaaaaaaa-0000-0000-0000-000000000001");

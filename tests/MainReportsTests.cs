@@ -22,7 +22,7 @@ using SavedReport = PELDEBEX.ServerCluster.Reporting.Reporting;
 
 namespace Reporting.Tests
 {
-	/// <summary>M1 to M5: the saved search reports screen, its wizard and its printable report.</summary>
+	/// <summary>The saved search reports screen, its wizard and its printable report.</summary>
 	public class MainReportsTests : UiTest
 	{
 		private const string Ada = "Ada Admin";
