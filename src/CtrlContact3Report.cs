@@ -173,7 +173,7 @@ namespace PELDEBEX.Client.Reporting.Main
       this.m_gridControl.ForceInitialize();
       foreach (GridColumn column in this.m_gridView.Columns)
       {
-        if (column.ColumnType == typeof(DateTime))
+        if (column.ColumnType == typeof (DateTime))
         {
           column.DisplayFormat.FormatType = FormatType.DateTime;
           column.DisplayFormat.FormatString = Format.GetDateTimeFormat();

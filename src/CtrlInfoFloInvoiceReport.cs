@@ -67,7 +67,7 @@ namespace PELDEBEX.Client.Reporting.Main
 			DateTime toDate = fromDate.AddMonths(1).AddDays(-1);
 
 			//
-			this.chkFilterOrderDate.Checked = false;
+			this.chkfilterOrderDate.Checked = false;
 			this.dateOrderFrom.EditValue = fromDate;
 			this.dateOrderTo.EditValue = toDate;
 
@@ -137,7 +137,7 @@ namespace PELDEBEX.Client.Reporting.Main
 			string defVendor = "All";
 			string defInvoiceType = "All";
 
-			chkFilterOrderDate.Checked = false;
+			chkfilterOrderDate.Checked = false;
 			DateTime? defOrderDateFrom = (DateTime?)this.dateOrderFrom.EditValue;
 			DateTime? defOrderDateTo = (DateTime?)this.dateOrderTo.EditValue;
 
@@ -167,7 +167,7 @@ namespace PELDEBEX.Client.Reporting.Main
 
 					isShowInvoice = setting.IsShowInvoiceChecked;
 
-					this.chkFilterOrderDate.Checked = isOrderDateChecked;
+					this.chkfilterOrderDate.Checked = isOrderDateChecked;
 					this.dateOrderFrom.EditValue = defOrderDateFrom;
 					this.dateOrderTo.EditValue = defOrderDateTo;
 
@@ -189,7 +189,7 @@ namespace PELDEBEX.Client.Reporting.Main
 
 			// Dates in the editors are only sent to the server when their filter box is ticked.
 			// Null dates mean no date restriction for that field.
-			if (!this.chkFilterOrderDate.Checked)
+			if (!this.chkfilterOrderDate.Checked)
 			{
 				defOrderDateFrom = null;
 				defOrderDateTo = null;
@@ -295,7 +295,7 @@ namespace PELDEBEX.Client.Reporting.Main
 			DateTime? orderDateTo = null;
 			// If the box is ticked but a date is missing, the user is warned. The search still
 			// runs, without that date filter.
-			if (this.chkFilterOrderDate.Checked)
+			if (this.chkfilterOrderDate.Checked)
 			{
 				if (this.dateOrderFrom.EditValue == null || this.dateOrderTo.EditValue == null)
 				{
@@ -336,7 +336,7 @@ namespace PELDEBEX.Client.Reporting.Main
 				 Vendor = vendor,
 				 InvoiceType = invoiceType,
 				 //
-				 IsOrderDateChecked =  this.chkFilterOrderDate.Checked,
+				 IsOrderDateChecked =  this.chkfilterOrderDate.Checked,
 				 OrderDateFrom = (DateTime?)this.dateOrderFrom.EditValue,
 				 OrderDateTo =(DateTime?)this.dateOrderTo.EditValue,
 

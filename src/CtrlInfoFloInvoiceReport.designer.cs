@@ -36,7 +36,7 @@ namespace PELDEBEX.Client.Reporting.Main
 		private DevExpress.XtraEditors.DateEdit dateCreatedOnTo;
 		private DevExpress.XtraEditors.DateEdit dateCreatedOnFrom;
 		private Label label4;
-		private DevExpress.XtraEditors.CheckEdit chkFilterOrderDate;
+		private DevExpress.XtraEditors.CheckEdit chkfilterOrderDate;
 		private DevExpress.XtraEditors.CheckEdit chkFilterCreatedOnDate;
 		private GridColumn colVendor;
 		private DevExpress.XtraEditors.CheckEdit chkShowInvoice;
@@ -84,7 +84,7 @@ namespace PELDEBEX.Client.Reporting.Main
             this.label4 = new System.Windows.Forms.Label();
             this.dateCreatedOnTo = new DevExpress.XtraEditors.DateEdit();
             this.chkFilterCreatedOnDate = new DevExpress.XtraEditors.CheckEdit();
-            this.chkFilterOrderDate = new DevExpress.XtraEditors.CheckEdit();
+            this.chkfilterOrderDate = new DevExpress.XtraEditors.CheckEdit();
             this.chkShowInvoice = new DevExpress.XtraEditors.CheckEdit();
             ((System.ComponentModel.ISupportInitialize)(this.m_grdMain)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.m_grvMain)).BeginInit();
@@ -100,7 +100,7 @@ namespace PELDEBEX.Client.Reporting.Main
             ((System.ComponentModel.ISupportInitialize)(this.dateCreatedOnTo.Properties.CalendarTimeProperties)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.dateCreatedOnTo.Properties)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.chkFilterCreatedOnDate.Properties)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.chkFilterOrderDate.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.chkfilterOrderDate.Properties)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.chkShowInvoice.Properties)).BeginInit();
             this.SuspendLayout();
             // 
@@ -438,13 +438,13 @@ namespace PELDEBEX.Client.Reporting.Main
             this.chkFilterCreatedOnDate.Size = new System.Drawing.Size(81, 20);
             this.chkFilterCreatedOnDate.TabIndex = 26;
             // 
-            // chkFilterOrderDate
+            // chkfilterOrderDate
             // 
-            this.chkFilterOrderDate.Location = new System.Drawing.Point(12, 6);
-            this.chkFilterOrderDate.Name = "chkFilterOrderDate";
-            this.chkFilterOrderDate.Properties.Caption = "Sales Date";
-            this.chkFilterOrderDate.Size = new System.Drawing.Size(81, 20);
-            this.chkFilterOrderDate.TabIndex = 26;
+            this.chkfilterOrderDate.Location = new System.Drawing.Point(12, 6);
+            this.chkfilterOrderDate.Name = "chkfilterOrderDate";
+            this.chkfilterOrderDate.Properties.Caption = "Sales Date";
+            this.chkfilterOrderDate.Size = new System.Drawing.Size(81, 20);
+            this.chkfilterOrderDate.TabIndex = 26;
             // 
             // chkShowInvoice
             // 
@@ -462,7 +462,7 @@ namespace PELDEBEX.Client.Reporting.Main
             this.Controls.Add(this.dateOrderTo);
             this.Controls.Add(this.dateOrderFrom);
             this.Controls.Add(this.dateCreatedOnFrom);
-            this.Controls.Add(this.chkFilterOrderDate);
+            this.Controls.Add(this.chkfilterOrderDate);
             this.Controls.Add(this.chkShowInvoice);
             this.Controls.Add(this.chkFilterCreatedOnDate);
             this.Controls.Add(this.dateCreatedOnTo);
@@ -490,7 +490,7 @@ namespace PELDEBEX.Client.Reporting.Main
             ((System.ComponentModel.ISupportInitialize)(this.dateCreatedOnTo.Properties.CalendarTimeProperties)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.dateCreatedOnTo.Properties)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.chkFilterCreatedOnDate.Properties)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.chkFilterOrderDate.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.chkfilterOrderDate.Properties)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.chkShowInvoice.Properties)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();

@@ -176,7 +176,7 @@ namespace PELDEBEX.Client.Reporting.Main
                 // the heavier closing border. If the last result turns out blank and is dropped,
                 // the table ends on a thinner bottom line.
                 bool isLastRow = result == searchResult.Results[searchResult.Results.Count - 1];
-                bool notEmpty = false;
+                bool notempty = false;
                 
                 foreach (string fieldName in activeFields)
                 {
@@ -206,13 +206,13 @@ namespace PELDEBEX.Client.Reporting.Main
 
                     if (!string.IsNullOrWhiteSpace(bodyCell.Text))
                     {
-                        notEmpty = true;
+                        notempty = true;
                     }
                 }
                 
                 // A row is added only if at least one cell has visible text after the date
                 // blanking. Dropped rows do not lower the count shown in the header label.
-                if (notEmpty)
+                if (notempty)
                 {
                     table.Rows.Add(bodyRow);
                 }

@@ -77,7 +77,7 @@ namespace PELDEBEX.Client.Reporting.Main
                 // place.
                 if (value == null) return;
                 _infoFloInvoiceViewModel = value;
-                _infoFloInvoiceViewModel.PropertyChanged += OnModelPropertyChanged;
+                _infoFloInvoiceViewModel.PropertyChanged += OnmodelPropertyChanged;
                 bindingSourceInfoFloInvoice.DataSource = _infoFloInvoiceViewModel;
             }
         }
@@ -155,7 +155,7 @@ namespace PELDEBEX.Client.Reporting.Main
             LoadInvoiceTypes(InfoFloInvoiceViewModel.InvoiceType);
         }
 
-        private void OnModelPropertyChanged(object sender, PropertyChangedEventArgs e)
+        private void OnmodelPropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             // Any property change marks the form dirty, including the fields the contact search
             // fills in, so linking a contact also counts as an edit.
@@ -192,7 +192,7 @@ namespace PELDEBEX.Client.Reporting.Main
                 // Keeps the server's copy so the next save sends the Timestamp and Version the
                 // server just returned, not the stale ones. The form stops listening to the
                 // caller's model it replaces.
-                _infoFloInvoiceViewModel.PropertyChanged -= OnModelPropertyChanged;
+                _infoFloInvoiceViewModel.PropertyChanged -= OnmodelPropertyChanged;
                 _infoFloInvoiceViewModel = serverInfoFloInvoice.ToInfoFloInvoiceViewModel();
                 return true;
             }
@@ -240,13 +240,13 @@ namespace PELDEBEX.Client.Reporting.Main
                 if (!e.Cancel)
                 {
                     Config.Layout.InstanceOf().SaveLayout(Text, Name, this);
-                    _infoFloInvoiceViewModel.PropertyChanged -= OnModelPropertyChanged;
+                    _infoFloInvoiceViewModel.PropertyChanged -= OnmodelPropertyChanged;
                 }
             }
             else
             {
                 Config.Layout.InstanceOf().SaveLayout(Text, Name, this);
-                _infoFloInvoiceViewModel.PropertyChanged -= OnModelPropertyChanged;
+                _infoFloInvoiceViewModel.PropertyChanged -= OnmodelPropertyChanged;
             }
         }
 

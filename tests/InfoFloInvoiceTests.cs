@@ -81,7 +81,7 @@ namespace Reporting.Tests
 		{
 			OpenInvoices();
 			Ctl<ComboBoxEdit>("cmbVendor").EditValue = "Partner Portal";
-			Ctl<CheckEdit>("chkFilterOrderDate").Checked = true;
+			Ctl<CheckEdit>("chkfilterOrderDate").Checked = true;
 			Ctl<DateEdit>("dateOrderFrom").EditValue = new DateTime(2024, 3, 1);
 			Ctl<DateEdit>("dateOrderTo").EditValue = new DateTime(2024, 3, 20);
 			Search();
